@@ -72,7 +72,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			error = Error.NoError;
 			LINInterfaceChannels section = new LINInterfaceChannels();
-			SectionType[] nodes = {section.myNode};
+			SectionType[] nodes = {(SectionType)section.myNode};
 			try
 			{
 				((SectionType)this.myNode).AddMultipleSectionType(ref nodes, DuplicateOp.NONE);
@@ -392,7 +392,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			if (incoming == null)
 				return false;
-			SectionType[] incomings = {incoming.myNode};
+			SectionType[] incomings = {(SectionType)incoming.myNode};
 			return ((SectionType)this.myNode).AddMultipleSectionType(ref incomings, DuplicateOp.NONE);
 		}
 		
@@ -400,7 +400,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			if (outgoing == null)
 				return false;
-			SectionType[] outgoings = {outgoing.myNode};
+			SectionType[] outgoings = {(SectionType)outgoing.myNode};
 			return ((SectionType)this.myNode).AddMultipleSectionType(ref outgoings, DuplicateOp.NONE);
 		}
 
@@ -408,7 +408,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			if ((linScheduler == null))
 				return false;
-			ChannelType[] lINSchedulers = {linScheduler.myNode};
+			ChannelType[] lINSchedulers = {(ChannelType)linScheduler.myNode};
 			return ((SectionType)this.myNode).AddMultipleChannelType(ref lINSchedulers, DuplicateOp.NONE);
 		}
 	}

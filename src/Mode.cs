@@ -147,7 +147,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				error = new Error((ErrorCode)ErrorCodes.INVALID_SIZE, "Input DynamicSignal cannot be null.");
 				return false;
 			}
-			ChannelType[] dynamicSignals = {dynamicSignal.myNode};
+			ChannelType[] dynamicSignals = {(ChannelType)dynamicSignal.myNode};
 			try
 			{
 				error = Error.NoError;
@@ -162,7 +162,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		
 		private bool AddModeInformation(ModeInformation modeInformation, out Error error)
 		{
-			SectionType[] modeInformations = {modeInformation.myNode};
+			SectionType[] modeInformations = {(SectionType)modeInformation.myNode};
 			try
 			{
 				error = Error.NoError;

@@ -503,7 +503,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { reflectiveMemoryInformationChannels.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)reflectiveMemoryInformationChannels.myNode };
             return myNode.AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
 
@@ -514,7 +514,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { reflectiveMemoryDataChannels.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)reflectiveMemoryDataChannels.myNode };
             return myNode.AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
         #endregion

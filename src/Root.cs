@@ -174,7 +174,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 return new Error(ex);
             }
-            return NationalInstruments.VeriStand.SystemDefinitionAPI.Error.NoError;
+            return Error.NoError;
         }
 
         private static ITraverseNodeFilter CreateMappableItemFilter()
@@ -504,7 +504,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { aliases.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)aliases.myNode };
             return ((RootType)myNode).AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
 
@@ -515,7 +515,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { scales.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)scales.myNode };
             return ((RootType)myNode).AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
 
@@ -526,7 +526,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { systemMappings.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)systemMappings.myNode };
             return ((RootType)myNode).AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
 
@@ -537,7 +537,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { dataSharingNetwork.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)dataSharingNetwork.myNode };
             return ((RootType)myNode).AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
 
@@ -548,7 +548,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionArray = new SectionType[] { systemInitialization.myNode };
+            SectionType[] sectionArray = new SectionType[] { (SectionType)systemInitialization.myNode };
             return ((RootType)myNode).AddMultipleSectionType(ref sectionArray, DuplicateOp.ThrowError);
         }
         #endregion

@@ -6,7 +6,6 @@ using System.IO;
 using System.Resources;
 using NationalInstruments.VeriStand.SystemStorage;
 using NationalInstruments.VeriStand.SystemStorage.Utilities;
-using NationalInstruments.VeriStand.SystemDefinitionAPI.Utility;
 
 namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 {

@@ -69,13 +69,13 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
         private bool AddReceiveTime(ModeReceiveTime receiveTime)
         {
-            SystemStorage.ChannelType[] channelsToAdd = { receiveTime.myNode };
+            SystemStorage.ChannelType[] channelsToAdd = { (ChannelType)receiveTime.myNode };
             return myNode.AddMultipleChannelType(ref channelsToAdd, SystemStorage.DuplicateOp.Fail);
         }
 
         private bool AddTimeDifference(ModeTimeDifference timeDifference)
         {
-            SystemStorage.ChannelType[] channelsToAdd = { timeDifference.myNode };
+            SystemStorage.ChannelType[] channelsToAdd = { (ChannelType)timeDifference.myNode };
             return myNode.AddMultipleChannelType(ref channelsToAdd, SystemStorage.DuplicateOp.Fail);
         }
 	}

@@ -170,7 +170,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (eventTriggered == null)
                 return false;
-            SectionType[] sectionsToAdd = { eventTriggered.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)eventTriggered.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 
@@ -178,7 +178,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (cyclic == null)
                 return false;
-            SectionType[] sectionsToAdd = { cyclic.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)cyclic.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 
@@ -186,7 +186,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (cyclicEvent == null)
                 return false;
-            SectionType[] sectionsToAdd = { cyclicEvent.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)cyclicEvent.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 
@@ -194,7 +194,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (dataReplay == null)
                 return false;
-            SectionType[] sectionsToAdd = { dataReplay.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)dataReplay.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 
@@ -202,7 +202,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (sporadic == null)
                 return false;
-            SectionType[] sectionsToAdd = { sporadic.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)sporadic.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 
@@ -210,7 +210,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (unconditional == null)
                 return false;
-            SectionType[] sectionsToAdd = { unconditional.myNode };
+            SectionType[] sectionsToAdd = { (SectionType)unconditional.myNode };
             return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.Fail);
         }
 	}

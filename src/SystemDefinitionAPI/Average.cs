@@ -41,7 +41,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		internal override void Initialize()
 		{
 			base.Initialize();
-			_CalculatedChannelType = CalculatedChannelType.Average;
+			_CalculatedChannelType = CalculatedChannel.Average;
 			myNode.SetDependentNodeValue("CC:Ave:Chan", null);
 			myNode.SetU32Property("CC:Ave:NPoints", 10U);
 			myNode.SetStringArrayProperty("CalcCh:Formula:FormulaString", new string[0]);

@@ -96,7 +96,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] models = { model.myNode };
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] models = { (SystemStorage.SectionType)model.myNode };
 
             try
             {

@@ -133,7 +133,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.ChannelType[] channels = {parameter.myNode};
+            NationalInstruments.VeriStand.SystemStorage.ChannelType[] channels = {(SystemStorage.ChannelType)parameter.myNode};
 
             try
             {
@@ -177,7 +177,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             NationalInstruments.VeriStand.SystemStorage.ChannelType[] parameters = new NationalInstruments.VeriStand.SystemStorage.ChannelType[modelParameters.Length];
             for (int counter = 0; counter < modelParameters.Length; counter++)
             {
-                parameters[counter] = modelParameters[counter].myNode;
+                parameters[counter] = (SystemStorage.ChannelType)modelParameters[counter].myNode;
             }
 
             try
@@ -219,7 +219,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] modelParameterGroups = {modelParameterGroup.myNode};
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] modelParameterGroups = {(SystemStorage.SectionType)modelParameterGroup.myNode};
 
             try
             {

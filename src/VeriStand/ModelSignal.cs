@@ -135,7 +135,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] signalGroups = { modelSignalGroup.myNode };
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] signalGroups = { (SystemStorage.SectionType)modelSignalGroup.myNode };
 
             try
             {
@@ -176,7 +176,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.ChannelType[] signals = { modelSignal.myNode };
+            NationalInstruments.VeriStand.SystemStorage.ChannelType[] signals = { (SystemStorage.ChannelType)modelSignal.myNode };
 
             try
             {
@@ -315,7 +315,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.ChannelType[] signals = { signal.myNode };
+            NationalInstruments.VeriStand.SystemStorage.ChannelType[] signals = { (SystemStorage.ChannelType)signal.myNode };
 
             try
             {
@@ -356,7 +356,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] signalGroups = { modelSignalGroup.myNode };
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] signalGroups = { (SystemStorage.SectionType)modelSignalGroup.myNode };
 
             try
             {

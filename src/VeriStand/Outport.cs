@@ -123,7 +123,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] outportGroups = { outportGroup.myNode };
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] outportGroups = { (SystemStorage.SectionType)outportGroup.myNode };
 
             //would throw if outport group wasn't added; no need to check
             return ((NationalInstruments.VeriStand.SystemStorage.SectionType)myNode).AddMultipleSectionType(ref outportGroups, NationalInstruments.VeriStand.SystemStorage.DuplicateOp.Fail);
@@ -141,7 +141,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.ChannelType[] outports = { outport.myNode };
+            NationalInstruments.VeriStand.SystemStorage.ChannelType[] outports = { (SystemStorage.ChannelType)outport.myNode };
 
             // would throw if outport wasn't added; no need to check
             return ((NationalInstruments.VeriStand.SystemStorage.SectionType)myNode).AddMultipleChannelType(ref outports, NationalInstruments.VeriStand.SystemStorage.DuplicateOp.Fail);
@@ -258,7 +258,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.ChannelType[] outports = { outport.myNode };
+            NationalInstruments.VeriStand.SystemStorage.ChannelType[] outports = { (SystemStorage.ChannelType)outport.myNode };
 
             // would throw if outport wasn't added; no need to check
             return ((NationalInstruments.VeriStand.SystemStorage.SectionType)myNode).AddMultipleChannelType(ref outports, NationalInstruments.VeriStand.SystemStorage.DuplicateOp.Fail);
@@ -276,7 +276,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            NationalInstruments.VeriStand.SystemStorage.SectionType[] outportGroups = { outportGroup.myNode };
+            NationalInstruments.VeriStand.SystemStorage.SectionType[] outportGroups = { (SystemStorage.SectionType)outportGroup.myNode };
 
             // would throw if outport group wasn't added; no need to check
             return ((NationalInstruments.VeriStand.SystemStorage.SectionType)myNode).AddMultipleSectionType(ref outportGroups, NationalInstruments.VeriStand.SystemStorage.DuplicateOp.Fail);

@@ -211,7 +211,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 }
             }
 
-            SectionType[] scaleArray = { scale.myNode };
+            SectionType[] scaleArray = { (SectionType)scale.myNode };
             try
             {
                 error = Error.NoError;
@@ -253,7 +253,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] folderArray = { folder.myNode };
+            SectionType[] folderArray = { (SectionType)folder.myNode };
             try
             {
                 error = Error.NoError;
@@ -292,7 +292,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public bool AddNewScaleFolder(string name, string description, out Error error)
         {
             ScaleFolder scaleFolder = new ScaleFolder(name, description);
-            SectionType[] scaleFolderArray = { scaleFolder.myNode };
+            SectionType[] scaleFolderArray = { (SectionType)scaleFolder.myNode };
             try
             {
                 error = Error.NoError;

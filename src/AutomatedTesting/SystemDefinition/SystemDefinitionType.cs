@@ -93,7 +93,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (skipCyclicFrames == null)
                 return false;
-            ChannelType[] values = { skipCyclicFrames.myNode };
+            ChannelType[] values = { (ChannelType)skipCyclicFrames.myNode };
             return myNode.AddMultipleChannelType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddSkipCyclicFrames
@@ -109,7 +109,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (transmitTime == null)
                 return false;
-            ChannelType[] values = { transmitTime.myNode };
+            ChannelType[] values = { (ChannelType)transmitTime.myNode };
             return myNode.AddMultipleChannelType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddTransmitTime
@@ -278,7 +278,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (singlePoint == null)
                 return false;
-            SectionType[] values = { singlePoint.myNode };
+            SectionType[] values = { (SectionType)singlePoint.myNode };
             return myNode.AddMultipleSectionType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddSinglePoint
@@ -294,7 +294,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (rawFrameDataLogging == null)
                 return false;
-            SectionType[] values = { rawFrameDataLogging.myNode };
+            SectionType[] values = { (SectionType)rawFrameDataLogging.myNode };
             return myNode.AddMultipleSectionType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddRawFrameDataLogging
@@ -402,7 +402,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (inportGroup == null)
                 return false;
-            SectionType[] values = { inportGroup.myNode };
+            SectionType[] values = { (SectionType)inportGroup.myNode };
             return myNode.AddMultipleSectionType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddInportGroup
@@ -419,7 +419,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (inport == null)
                 return false;
-            ChannelType[] values = { inport.myNode };
+            ChannelType[] values = { (ChannelType)inport.myNode };
             return myNode.AddMultipleChannelType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddInport
@@ -529,7 +529,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (inport == null)
                 return false;
-            ChannelType[] values = { inport.myNode };
+            ChannelType[] values = { (ChannelType)inport.myNode };
             return myNode.AddMultipleChannelType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddInport
@@ -545,7 +545,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (inportGroup == null)
                 return false;
-            SectionType[] values = { inportGroup.myNode };
+            SectionType[] values = { (SectionType)inportGroup.myNode };
             return myNode.AddMultipleSectionType(ref values, DuplicateOp.DoNothing);
         }
         #endregion AddInportGroup
@@ -677,7 +677,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 error = new Error((ErrorCode)(-307676), "Input LINPort cannot be null.");
                 return false;
             }
-            SectionType[] values = { linPort.myNode };
+            SectionType[] values = { (SectionType)linPort.myNode };
             try
             {
                 error = Error.NoError;
@@ -732,7 +732,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            _CalculatedChannelType = WorkspaceCalculatedChannelFunction.Lowpass;
+            _CalculatedChannelType = CalculatedChannel.LowpassFilter;
             myNode.SetDependentNodeValue("CC:Lowpass:Chan", null);
             myNode.SetI32Property("CC:Lowpass:AnalysisOrder", 1);
             myNode.SetDoubleProperty("CC:Lowpass:CutFrequency", 0.125);
@@ -982,7 +982,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 error = new Error((ErrorCode)(-307676), "Input ModelParameterGroup cannot be null.");
                 return false;
             }
-            SectionType[] values = { modelParameterGroup.myNode };
+            SectionType[] values = { (SectionType)modelParameterGroup.myNode };
             try
             {
                 error = Error.NoError;
@@ -1025,7 +1025,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 error = new Error((ErrorCode)(-307676), "Input ModelParameter cannot be null.");
                 return false;
             }
-            ChannelType[] values = { modelParameter.myNode };
+            ChannelType[] values = { (ChannelType)modelParameter.myNode };
             try
             {
                 error = Error.NoError;
@@ -1067,7 +1067,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             ChannelType[] values = new ChannelType[modelParameters.Length];
             for (int i = 0; i < modelParameters.Length; i++)
             {
-                values[i] = modelParameters[i].myNode;
+                values[i] = (ChannelType)modelParameters[i].myNode;
             }
             try
             {

@@ -127,7 +127,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
  	        base.Initialize();
             // Initialize various channel-specific needs
-            _CalculatedChannelType = (int)kCalculatedChannelTypeValue.Formula;
+            _CalculatedChannelType = CalculatedChannel.Formula;
         }
     }
 }

@@ -34,7 +34,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 }
                 SectionType[] temp = new SectionType[]
                 {
-                    internalChannels.myNode
+                    (SectionType)internalChannels.myNode
                 };
                 myNode.AddMultipleSectionType(ref temp, DuplicateOp.Overwrite);
             }
@@ -273,7 +273,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             ChannelType[] temp = new ChannelType[]
             {
-                analogInput.myNode,
+                (ChannelType)analogInput.myNode,
             };
             return myNode.AddMultipleChannelType(ref temp, DuplicateOp.Overwrite);
         }
@@ -287,7 +287,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             ChannelType[] temp = new ChannelType[]
             {
-                analogOutput.myNode,
+                (ChannelType)analogOutput.myNode,
             };
             return myNode.AddMultipleChannelType(ref temp, DuplicateOp.Overwrite);
         }
@@ -301,7 +301,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             SectionType[] temp = new SectionType[]
             {
-                dioPort.myNode,
+                (SectionType)dioPort.myNode,
             };
             return myNode.AddMultipleSectionType(ref temp, DuplicateOp.Overwrite);
         }

@@ -5,6 +5,7 @@ using System.Linq;
 using NationalInstruments.VeriStand.ClientAPI;
 using NationalInstruments.VeriStand.Internal;
 using NationalInstruments.VeriStand.SystemStorage;
+using Version = NationalInstruments.VeriStand.ClientAPI.Internal.Version;
 
 namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 {

@@ -307,7 +307,7 @@ internal bool AddTimingAndSync(TimingAndSync timingAndSync)
             return false;
         }
         else 	{
-   var item = new [] { timingAndSync.myNode }; 
+   var item = new [] { (SectionType)timingAndSync.myNode }; 
     return (myNode.AddMultipleSectionType(ref item, DuplicateOp.REPLACE));
     }}
 internal bool AddDAQ(DAQ daq)
@@ -317,7 +317,7 @@ internal bool AddDAQ(DAQ daq)
             return false;
         }
         else 	{
-   var item = new [] { daq.myNode }; 
+   var item = new [] { (SectionType)daq.myNode }; 
     return (myNode.AddMultipleSectionType(ref item, DuplicateOp.REPLACE));
     }}
 internal bool AddFPGA(FPGA fpga)
@@ -327,7 +327,7 @@ internal bool AddFPGA(FPGA fpga)
             return false;
         }
         else 	{
-   var item = new [] { fpga.myNode }; 
+   var item = new [] { (SectionType)fpga.myNode }; 
     return (myNode.AddMultipleSectionType(ref item, DuplicateOp.REPLACE));
     }}
 internal bool AddXNET(XNET xnet)
@@ -337,7 +337,7 @@ internal bool AddXNET(XNET xnet)
             return false;
         }
         else 	{
-   var item = new [] { xnet.myNode }; 
+   var item = new [] { (SectionType)xnet.myNode }; 
     return (myNode.AddMultipleSectionType(ref item, DuplicateOp.REPLACE));
     }}
 internal bool AddDataSharing(DataSharing dataSharing)
@@ -347,7 +347,7 @@ internal bool AddDataSharing(DataSharing dataSharing)
             return false;
         }
         else 	{
-   var item = new [] { dataSharing.myNode }; 
+   var item = new [] { (SectionType)dataSharing.myNode }; 
     return (myNode.AddMultipleSectionType(ref item, DuplicateOp.REPLACE));
     }}
 	

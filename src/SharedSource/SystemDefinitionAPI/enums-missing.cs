@@ -330,6 +330,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI {
         ChannelValueChangeOrTriggerChannelNotZero = 2,
         TriggerChannelAnyValueChange = 3,
         ChannelValueChangeOrTriggerChannelAnyValueChange = 4,
+        XnetFrameTriggerCyclic = 5,
+        Primary = 6,
     }
     public enum FrameType {
         CANDataFrame = 0,
@@ -376,13 +378,6 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI {
     public enum LogMode {
         Log = 15844,
         LogAndRead = 15842,
-    }
-    public enum ModelCommandState {
-        Start = 0,
-        Pause = 1,
-        Reset = 2,
-        Save = 3,
-        Restore = 4,
     }
     public enum PXIBackplaneReferenceClock {
         Automatic = 0,
@@ -497,5 +492,27 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI {
     public enum XNETTermination {
         Off = 0,
         On = 1,
+    }
+    internal enum ChassisMasterType : uint {
+        Target = 0,
+        FPGA = 1,
+        TimingAndSync = 2,
+    }
+    internal enum PlatformStateError {
+        PlatformStateMasterDeviceNotFound = -307700,
+    }
+    internal enum CD_LabVIEW_Types : uint {
+        HardwareEndpoints = 2,
+    }
+    internal static class ConstantsAndUtilities {
+        internal enum NodeTypes {
+            AliasNodeType = NodeType.Alias,
+        }
+    }
+}
+namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support {
+    internal enum ChannelType : uint {
+        FrameReadChannel = 0,
+        FrameWriteChannel = 1,
     }
 }

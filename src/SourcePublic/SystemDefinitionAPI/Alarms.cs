@@ -174,7 +174,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
             try
             {
                 error = Error.NoError;
@@ -216,7 +216,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] newChildren = { folder.myNode };
+            SectionType[] newChildren = { (SectionType)folder.myNode };
             try
             {
                 error = Error.NoError;
@@ -328,7 +328,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 TripMessage
             );
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
 
             try
             {
@@ -443,7 +443,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 TripMessage
             );
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
 
             try
             {
@@ -557,7 +557,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 TripMessage
             );
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
 
             try
             {
@@ -671,7 +671,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 TripMessage
             );
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
 
             try
             {
@@ -791,7 +791,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 TripMessage
             );
 
-            SectionType[] newChildren = { alarm.myNode };
+            SectionType[] newChildren = { (SectionType)alarm.myNode };
 
             try
             {
@@ -832,7 +832,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             AlarmFolder folder = new AlarmFolder(Name, Description);
 
-            SectionType[] newChildren = { folder.myNode };
+            SectionType[] newChildren = { (SectionType)folder.myNode };
 
             try
             {

@@ -103,7 +103,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel Folder cannot be null.");
             return false;
          }
-         SectionType[] CanSections = new SectionType[1] { folder.myNode };
+         SectionType[] CanSections = new SectionType[1] { (SectionType)folder.myNode };
          try
          {
             error = Error.NoError;
@@ -222,7 +222,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input calculated channel cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { calculatedChannel.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
          try
          {
             error = Error.NoError;
@@ -262,7 +262,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input formula cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { formula.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)formula.myNode };
          try
          {
             error = Error.NoError;
@@ -302,7 +302,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input maximum cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { maximum.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)maximum.myNode };
          try
          {
             error = Error.NoError;
@@ -342,7 +342,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input minimum cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { minimum.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)minimum.myNode };
          try
          {
             error = Error.NoError;
@@ -382,7 +382,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input LowPassFilter cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { lowpassFilter.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)lowpassFilter.myNode };
          try
          {
             error = Error.NoError;
@@ -422,7 +422,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input PeakAndValley cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { peakAndValley.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)peakAndValley.myNode };
          try
          {
             error = Error.NoError;
@@ -461,7 +461,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Acceleration cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { acceleration.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)acceleration.myNode };
          try
          {
             error = Error.NoError;
@@ -500,7 +500,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Average cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { average.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)average.myNode };
          try
          {
             error = Error.NoError;
@@ -539,7 +539,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Conditional cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { conditional.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)conditional.myNode };
          try
          {
             error = Error.NoError;

@@ -141,7 +141,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { calculatedChannel.myNode };
+         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
          try
          {
             error = Error.NoError;
@@ -167,7 +167,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel Folder cannot be null.");
             return false;
          }
-         SectionType[] CanSections = new SectionType[1] { folder.myNode };
+         SectionType[] CanSections = new SectionType[1] { (SectionType)folder.myNode };
          try
          {
             error = Error.NoError;

@@ -170,7 +170,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            ChannelType[] channels = { digitalInput.myNode };
+            ChannelType[] channels = { (ChannelType)digitalInput.myNode };
             try
             {
                 error = Error.NoError;
@@ -212,7 +212,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            ChannelType[] channels = { digitalOutput.myNode };
+            ChannelType[] channels = { (ChannelType)digitalOutput.myNode };
             try
             {
                 error = Error.NoError;

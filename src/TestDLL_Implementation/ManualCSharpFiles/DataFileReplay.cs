@@ -113,7 +113,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 return false;
             }
-            ChannelType[] channels = { pendingFrames.myNode };
+            ChannelType[] channels = { (ChannelType)pendingFrames.myNode };
             return this.myNode.AddMultipleChannelType(ref channels, DuplicateOp.Override);
         }
 
@@ -380,7 +380,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 return false;
             }
-            ChannelType[] channels = { dataFileError.myNode };
+            ChannelType[] channels = { (ChannelType)dataFileError.myNode };
             return this.myNode.AddMultipleChannelType(ref channels, DuplicateOp.Override);
         }
 
@@ -390,7 +390,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 return false;
             }
-            ChannelType[] channels = { dataFileStatus.myNode };
+            ChannelType[] channels = { (ChannelType)dataFileStatus.myNode };
             return this.myNode.AddMultipleChannelType(ref channels, DuplicateOp.Override);
         }
 

@@ -547,7 +547,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                     {
                         case DAQCounterType.CountUpDown:
                             {
-                                tmpCounters.AddCounter(new DAQCountUpDown(s, String.Empty, counterNumber, 0.0, DAQCounterCountMode.Up, DAQCounterEdge.Rising), out error); tmpError |= error;
+                                tmpCounters.AddCounter(new DAQCountUpDown(s, String.Empty, counterNumber, 0.0, DAQCounterCountMode.Up, DAQCounterEdge.Rising, null), out error); tmpError |= error;
                                 counterNumber++;
                             } break;
                         case DAQCounterType.FrequencyMeasurement:
@@ -884,7 +884,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { analogInputs.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)analogInputs.myNode };
 
             try
             {
@@ -912,7 +912,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { analogOutputs.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)analogOutputs.myNode };
 
             try
             {
@@ -939,7 +939,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { counters.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)counters.myNode };
 
             try
             {
@@ -967,7 +967,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { digitalInputs.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)digitalInputs.myNode };
 
             try
             {
@@ -994,7 +994,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { digitalOutputs.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)digitalOutputs.myNode };
 
             try
             {
@@ -1021,7 +1021,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { chassis.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)chassis.myNode };
 
             try
             {
@@ -1048,7 +1048,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] sectionTypes = new SectionType[] { internalChannels.myNode };
+            SectionType[] sectionTypes = new SectionType[] { (SectionType)internalChannels.myNode };
 
             try
             {

@@ -334,7 +334,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            ChannelType[] channels = { channel.myNode };
+            ChannelType[] channels = { (ChannelType)channel.myNode };
 
             return ((SectionType)myNode).AddMultipleChannelType(ref channels, DuplicateOp.SkipDuplicates);
         }

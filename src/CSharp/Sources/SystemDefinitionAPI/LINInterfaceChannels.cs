@@ -151,7 +151,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateCommunicationStateChannel(out sysdef.Error error)
+        public Channel CreateCommunicationStateChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("8ae54d06-3889-42f5-b18a-dda9423ef3aa", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -167,7 +167,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateFaultChannel(out sysdef.Error error)
+        public Channel CreateFaultChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("e7bd2da5-30c0-47c1-bf76-162ccca94ffb", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -182,7 +182,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateFaultCodeChannel(out sysdef.Error error)
+        public Channel CreateFaultCodeChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("b4fad60a-81ef-48ca-883b-10ea28af808c", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -197,7 +197,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateLastErrorChannel(out sysdef.Error error)
+        public Channel CreateLastErrorChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("bd81e922-e8bf-4c8c-a294-21db2cd90414", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -212,7 +212,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateLastErrorExpectedChannel(out sysdef.Error error)
+        public Channel CreateLastErrorExpectedChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("269e2fe4-b9d4-4ef4-beae-4ada4681fe6f", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -227,7 +227,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateLastErrorIdentifierChannel(out sysdef.Error error)
+        public Channel CreateLastErrorIdentifierChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("cdfa49ec-56ec-4c8a-bccb-25529d40dede", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -242,7 +242,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateLastErrorReceivedChannel(out sysdef.Error error)
+        public Channel CreateLastErrorReceivedChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("8bed7346-b5c4-43f5-bb6e-3cb3fb677282", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -257,7 +257,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateLastErrorTimestampChannel(out sysdef.Error error)
+        public Channel CreateLastErrorTimestampChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("4758c993-5ec4-418c-af79-3c1c2702c88c", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -272,7 +272,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateSleepChannel(out sysdef.Error error)
+        public Channel CreateSleepChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("1025eb9f-774b-453a-841d-22eb3e5f55b9", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))
@@ -287,7 +287,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// </summary>
         /// <param name="error">Flag indicating if the channel could not be added.</param>
         /// <returns>The created channel or null if unable to create a new unique one.</returns>
-        public Channel CreateTransceiverStateChannel(out sysdef.Error error)
+        public Channel CreateTransceiverStateChannel(out Error error)
         {
             var channel = sysdef.ChannelSupport.ChannelUtilities.CreateChannelWithDefaultName("ffa8e83f-4953-4e4c-ad4a-bfd2581c28d4", sysdef.Channel.K_READABLE);
             if (sysdef.ChannelSupport.ChannelUtilities.AddChannelIfGuidIsUnique(this, channel, out error))

@@ -202,7 +202,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>The path to the left of the last slash</returns>
         public static string StripPath(string path, out string relative)
         {
-            string tempslash = Path.DirectorySeparatorChar.ToString();
+            string tempslash = System.IO.Path.DirectorySeparatorChar.ToString();
             if (!path.Contains(tempslash))
             {
                 relative = "path";

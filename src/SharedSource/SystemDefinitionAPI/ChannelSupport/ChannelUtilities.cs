@@ -5,8 +5,8 @@ using ArgumentException = System.ArgumentException;
 using ArgumentNullException = System.ArgumentNullException;
 using ChannelType = NationalInstruments.VeriStand.SystemStorage.ChannelType;
 using SectionType = NationalInstruments.VeriStand.SystemStorage.SectionType;
-using ErrorCode = NationalInstruments.VeriStand.ClientAPI.ErrorCode;
-using VeriStandException = NationalInstruments.VeriStand.ClientAPI.VeriStandException;
+using ErrorCode = NationalInstruments.VeriStand.ErrorCode;
+using VeriStandException = NationalInstruments.VeriStand.VeriStandException;
 
 namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ChannelSupport
 {   

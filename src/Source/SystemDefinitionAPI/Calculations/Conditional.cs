@@ -266,39 +266,6 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <param name="YValue">If result of conditional expression is 0.0</param>
         /// <param name="WValue">If result of conditional expression is anything but 0.0</param>
         /// <param name="ZValue">If result of conditional expression is undefined, this value is returned</param>
-        public Conditional(string Name, string Description, ushort ComparisonMode, BaseNode XValue, BaseNode YValue, BaseNode WValue, double ZValue)
-        {
-            myNode = new ChannelType(Name, "03D3B772-1485-13A6-56D8DB23F9C234C2");
-            Initialize();
-            this.Description = Description;
-            this.ComparisonMode = ComparisonMode;
-            this.XChannel = XValue;
-            myNode.SetBooleanProperty("CC:Cond:ZConstant", true);
-            myNode.SetDoubleProperty("CC:Cond:ZConstValue", ZValue);
-            myNode.SetBooleanProperty("CC:Cond:YConstant", false);
-            myNode.SetDoubleProperty("CC:Cond:YConstValue", 0.0);
-            myNode.SetBooleanProperty("CC:Cond:WConstant", false);
-            myNode.SetDoubleProperty("CC:Cond:WConstValue", 0.0);
-            if (YValue != null)
-            {
-                myNode.SetDependentNodeValue("CC:Cond:YChan", YValue.myNode);
-            }
-            if (WValue != null)
-            {
-                myNode.SetDependentNodeValue("CC:Cond:WChan", WValue.myNode);
-            }
-        }
-
-        /// <summary>
-        /// Initializes a new instance of the <see cref="Conditional"/> class.
-        /// </summary>
-        /// <param name="Name">The name.</param>
-        /// <param name="Description">The description.</param>
-        /// <param name="ComparisonMode">The comparison mode.</param>
-        /// <param name="XValue">The left hand side of the conditional expression</param>
-        /// <param name="YValue">If result of conditional expression is 0.0</param>
-        /// <param name="WValue">If result of conditional expression is anything but 0.0</param>
-        /// <param name="ZValue">If result of conditional expression is undefined, this value is returned</param>
         public Conditional(string Name, string Description, ushort ComparisonMode, BaseNode XValue, BaseNode YValue, BaseNode WValue, BaseNode ZValue)
         {
             myNode = new ChannelType(Name, "03D3B772-1485-13A6-56D8DB23F9C234C2");
@@ -540,7 +507,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            _CalculatedChannelType = (ushort)Conditional_TypeEnum.Conditional;
+            _CalculatedChannelType = CalculatedChannel.Conditional;
             myNode.SetU16Property("CC:Cond:ComparisonMode", Greater);
             myNode.SetDependentNodeValue("CC:Cond:XChan", null);
             myNode.SetStringArrayProperty("CalcCh:Formula:FormulaString", new string[] { });

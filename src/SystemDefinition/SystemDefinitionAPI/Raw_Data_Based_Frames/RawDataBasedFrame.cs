@@ -130,7 +130,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return null;
             }
 
-            bool IsIncoming = _ParentDirection.TypeGUID == Outgoing.TypeGUID;
+            bool IsIncoming = _ParentDirection.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
 
             RawDataBasedChannel channel = new RawDataBasedChannel(string.Format("{0} ({1}, {2})", Name, StartBit, NumberOfBits), StartBit, NumberOfBits, Enable64Bit, 0.0, IsIncoming);
             
@@ -186,13 +186,13 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _ParentSection;
             _ParentFrame.GetParent(out _ParentSection);
-            if (_ParentSection == null || _ParentSection.TypeGUID != IncomingFrames.TypeGUID)
+            if (_ParentSection == null || _ParentSection.TypeGUID != "0ac15bb8-b436-4a40-a28b-ffdadc8f9663")
             {
                 error = new Error(ErrorCode.AddFailed, "Frame is not under the incoming frames section.");
                 return null;
             }
 
-            FrameInformation section = new FrameInformation(Utilities.GetLocalizedNameByGUID(FrameInformation.TypeGUID), CreateTimeInformationChannels, CreateFrameID, ID);
+            FrameInformation section = new FrameInformation(Utilities.GetLocalizedNameByGUID("a5d35785-178b-4458-a99d-9cddf0d92894"), CreateTimeInformationChannels, CreateFrameID, ID);
 
             return AddFrameInformation(section, out error) ? section : null;
         }
@@ -238,7 +238,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _Frame;
             GetParent(out _Frame);
-            if ((_Frame == null) || _Frame.TypeGUID != Cyclic.TypeGUID)
+            if ((_Frame == null) || _Frame.TypeGUID != "0567caea-3ae2-4e37-9b27-80fef664cbd7")
             {
                 error = new Error(ErrorCode.AddFailed, "Frame is not attached to a Cyclic object.");
                 return null;
@@ -246,7 +246,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _FrameDirection;
             _Frame.GetParent(out _FrameDirection);
-            if ((_FrameDirection == null) || _FrameDirection.TypeGUID != Outgoing.TypeGUID)
+            if ((_FrameDirection == null) || _FrameDirection.TypeGUID != "d075fd3c-26e0-441d-9251-d2f3a94279ee")
             {
                 error = new Error(ErrorCode.AddFailed, "Frame is not attached to a Outgoing object.");
                 return null;
@@ -254,13 +254,13 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _CANPort;
             _FrameDirection.GetParent(out _CANPort);
-            if (_CANPort == null || ((_CANPort.TypeGUID != CANPort.TypeGUID) && (_CANPort.TypeGUID != CANPort.TypeGUID + "-DISABLED")))
+            if (_CANPort == null || ((_CANPort.TypeGUID != "389a82a6-36c1-4557-a906-147449b05d6a") && (_CANPort.TypeGUID != "389a82a6-36c1-4557-a906-147449b05d6a" + "-DISABLED")))
             {
                 error = new Error(ErrorCode.AddFailed, "Frame is not attached to a CAN Port.");
                 return null;
             }
 
-            FrameFaulting section = new FrameFaulting(Utilities.GetLocalizedNameByGUID(FrameFaulting.TypeGUID), CreateSkipCyclicFrames, CreateTransmitTime, TransmitTime);
+            FrameFaulting section = new FrameFaulting(Utilities.GetLocalizedNameByGUID("b1737caf-8616-43a8-a3b8-312e463bcbdc"), CreateSkipCyclicFrames, CreateTransmitTime, TransmitTime);
 
             return AddFrameFaulting(section, out error) ? section : null;
         }
@@ -306,7 +306,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _FrameDirection;
             _Frame.GetParent(out _FrameDirection);
-            if (_FrameDirection == null || _FrameDirection.TypeGUID != Outgoing.TypeGUID)
+            if (_FrameDirection == null || _FrameDirection.TypeGUID != "d075fd3c-26e0-441d-9251-d2f3a94279ee")
             {
                 error = new Error(ErrorCode.AddFailed, "Frame not attached to an outgoing object.");
                 return null;
@@ -314,7 +314,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             BaseNode _CANPort;
             _FrameDirection.GetParent(out _CANPort);
-            if (_CANPort == null || ((_CANPort.TypeGUID != CANPort.TypeGUID) && (_CANPort.TypeGUID != CANPort.TypeGUID + "-DISABLED")))
+            if (_CANPort == null || ((_CANPort.TypeGUID != "389a82a6-36c1-4557-a906-147449b05d6a") && (_CANPort.TypeGUID != "389a82a6-36c1-4557-a906-147449b05d6a" + "-DISABLED")))
             {
                 error = new Error(ErrorCode.AddFailed, "Frame not attached to a CAN Port.");
                 return null;
@@ -322,7 +322,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             if (_CANPort.BaseNodeType.GetStringProperty("user.CD.AFP INI File", out string _AFPINIFile))
             {
-                AutomaticFrameProcessing section = new AutomaticFrameProcessing(Utilities.GetLocalizedNameByGUID(AutomaticFrameProcessing.TypeGUID));
+                AutomaticFrameProcessing section = new AutomaticFrameProcessing(Utilities.GetLocalizedNameByGUID("de4ea21d-9657-4d26-a095-968d679708d4"));
 
                 return AddAutomaticFrameProcessing(section, out error) ? section : null;
             }
@@ -376,7 +376,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>A list of Raw Data Based Channels.</returns>
         public RawDataBasedChannel[] GetRawDataBasedChannelList()
         {
-            string[] moduleTypes = { RawDataBasedChannel.TypeGUID };
+            string[] moduleTypes = { "28071eb0-e11d-11de-8a39-0800200c9a66" };
             List<RawDataBasedChannel > returnArray = new List<RawDataBasedChannel>();
 
             BaseNodeType[] nodes = myNode.GetNodeChildren(false, TraversalMode.DepthFirst);
@@ -397,7 +397,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>The frame information section, or null if it is not a valid section.</returns>
         public FrameInformation GetFrameInformation()
         {
-            string[] moduleTypes = { FrameInformation.TypeGUID };
+            string[] moduleTypes = { "a5d35785-178b-4458-a99d-9cddf0d92894" };
 
             BaseNodeType[] nodes = myNode.GetNodeChildren(false, TraversalMode.DepthFirst);
             foreach (var node in nodes)
@@ -417,7 +417,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>The frame faulting section, or null if it is not a valid section.</returns>
         public FrameFaulting GetFrameFaulting()
         {
-            string[] moduleTypes = { FrameFaulting.TypeGUID };
+            string[] moduleTypes = { "b1737caf-8616-43a8-a3b8-312e463bcbdc" };
 
             BaseNodeType[] nodes = myNode.GetNodeChildren(false, TraversalMode.DepthFirst);
             foreach (var node in nodes)
@@ -437,7 +437,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>The Automatic Frame Processing section, or null if it is not a valid section.</returns>
         public AutomaticFrameProcessing GetAutomaticFrameProcessing()
         {
-            string[] moduleTypes = { AutomaticFrameProcessing.TypeGUID };
+            string[] moduleTypes = { "de4ea21d-9657-4d26-a095-968d679708d4" };
 
             BaseNodeType[] nodes = myNode.GetNodeChildren(false, TraversalMode.DepthFirst);
             foreach (var node in nodes)
@@ -492,7 +492,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <param name="SignalNames">An array of signal names of the frame for automatic processing.</param>
         public RawDataBasedFrame(string Name, uint ID, Database OwningDatabase, string ClusterName, uint PayloadLength, double StartTimeOffset, bool Enable64Bit, string[] SignalNames)
         {
-            myNode = new SectionType(Name, RawDataBasedFrame.TypeGUID);
+            myNode = new SectionType(Name, "7d79db30-e05a-11de-8a39-0800200c9a66");
             Initialize();
             _ID = ID;
             _OwningDatabase = OwningDatabase;

@@ -19,7 +19,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <param name="name">The display name of this channel.</param>
         internal ReceiveTime(string name)
         {
-            myNode = new ChannelType(name, ReceiveTime.TypeGUID);
+            myNode = new ChannelType(name, "5360e34e-8139-4412-a52c-3ae6de6b4e75");
             Initialize();
         }
 

@@ -200,7 +200,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (desc.Contains(c.TypeGUID))
 				{
-					ret.Add(Utilities.BaseNodeFixType (new SystemChannel((NationalInstruments.VeriStand.SystemStorage.ChannelType)c)));
+					ret.Add((SystemChannel)Utilities.BaseNodeFixType (new SystemChannel((NationalInstruments.VeriStand.SystemStorage.ChannelType)c)));
 				}
 			}
 			return ret.ToArray();

@@ -168,7 +168,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SectionType[] procedures = new SectionType[] { procedure.myNode };
+            SectionType[] procedures = new SectionType[] { (SectionType)procedure.myNode };
 
             try
             {

@@ -155,7 +155,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (filesFinished == null)
                 return false;
-            ChannelType[] tempChan = { filesFinished.myNode };
+            ChannelType[] tempChan = { (ChannelType)filesFinished.myNode };
             return myNode.AddMultipleChannelType(ref tempChan, DuplicateOp.Overwritte);
         }
 
@@ -371,7 +371,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (dataFileError == null)
                 return false;
-            ChannelType[] tempChan = { dataFileError.myNode };
+            ChannelType[] tempChan = { (ChannelType)dataFileError.myNode };
             return myNode.AddMultipleChannelType(ref tempChan, DuplicateOp.Overwritte);    
         }
 
@@ -379,7 +379,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             if (dataFileStatus == null)
                 return false;
-            ChannelType[] tempChan = { dataFileStatus.myNode };
+            ChannelType[] tempChan = { (ChannelType)dataFileStatus.myNode };
             return myNode.AddMultipleChannelType(ref tempChan, DuplicateOp.Overwritte);   
         }
     }

@@ -65,7 +65,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (child.TypeGUID == "03D3B6C6-1485-13A6-56609EA3AE19E356")
                 {
-                    result.Add(Utilities.BaseNodeFixType(new UserChannel((ChannelType)child)));
+                    result.Add((UserChannel)Utilities.BaseNodeFixType(new UserChannel((ChannelType)child)));
                 }
             }
             return result.ToArray();
@@ -82,7 +82,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (child.TypeGUID == "7f9b2ef4-f3fc-4448-975a7018fe511e0d")
                 {
-                    result.Add(Utilities.BaseNodeFixType(new UserChannelsFolder((SectionType)child)));
+                    result.Add((UserChannelsFolder)Utilities.BaseNodeFixType(new UserChannelsFolder((SectionType)child)));
                 }
             }
             return result.ToArray();
@@ -106,7 +106,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            var addList = new ChannelType[] { channel.myNode };
+            var addList = new ChannelType[] { (ChannelType)channel.myNode };
             try
             {
                 error = Error.NoError;
@@ -135,7 +135,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            var addList = new SectionType[] { folder.myNode };
+            var addList = new SectionType[] { (SectionType)folder.myNode };
             try
             {
                 error = Error.NoError;
@@ -159,7 +159,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public UserChannel AddNewUserChannel(string Name, string Description, string Units, double DefaultValue, out Error error)
         {
             UserChannel newUC = new UserChannel(Name, Description, Units, DefaultValue);
-            var addList = new ChannelType[] { newUC.myNode };
+            var addList = new ChannelType[] { (ChannelType)newUC.myNode };
             try
             {
                 error = Error.NoError;
@@ -183,7 +183,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public UserChannelsFolder AddNewUserChannelsFolder(string Name, string Description, out Error error)
         {
             UserChannelsFolder newUCF = new UserChannelsFolder(Name, Description);
-            var addList = new SectionType[] { newUCF.myNode };
+            var addList = new SectionType[] { (SectionType)newUCF.myNode };
             try
             {
                 error = Error.NoError;

@@ -80,7 +80,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (DatabaseGUID.Contains(child.TypeGUID))
                 {
-                    result.Add(Utilities.BaseNodeFixType(new Database((SectionType)child)));
+                    result.Add((Database)Utilities.BaseNodeFixType(new Database((SectionType)child)));
                 }
             }
             return result.ToArray();
@@ -102,7 +102,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            var addList = new SectionType[] { database.myNode };
+            var addList = new SectionType[] { (SectionType)database.myNode };
             try
             {
                 error = Error.NoError;

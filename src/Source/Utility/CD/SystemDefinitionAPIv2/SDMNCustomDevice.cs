@@ -43,7 +43,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 default:
                     return;
             }
-            this.DriverVIExecutionMode = myCD.Type;
+            this.DriverVIExecutionMode = (CDDriverExecMode)myCD.Type;
             this.AddDriverVIs(myCD.CustomDeviceVI,myCD.Version);
             this.Version = (myCD.Version == null) ? string.Empty : myCD.Version;
             this.AddTimingSourceInitializationVIs(myCD.TimingSource);

@@ -89,10 +89,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             // FPGA bitfile needs to be resolved.
             string BitFile = Utilities.BuildPath(Utilities.StripPath(xmlpath), loader.BitFile);
             DependentFileType type = Utilities.ResolvePathType(systemDefinitionFilePath, ref BitFile);
-            _FPGABitfile = new DependentFile(BitFile, type, string.Empty, used: false, Utilities.BuildPath(Utilities.RTFPGAPath(), Path.GetFileName(BitFile)), "All", string.Empty);
+            _FPGABitfile = new DependentFile(BitFile, type, string.Empty, ForceDownload: false, Utilities.BuildPath(Utilities.RTFPGAPath(), Path.GetFileName(BitFile)), "All", string.Empty);
 
             DependentFileType configtype = Utilities.ResolvePathType(systemDefinitionFilePath, ref xmlpath);
-            _fpgaConfigurationFile = new DependentFile(xmlpath, configtype, string.Empty, used: false, string.Empty, string.Empty, string.Empty);
+            _fpgaConfigurationFile = new DependentFile(xmlpath, configtype, string.Empty, ForceDownload: false, string.Empty, string.Empty, string.Empty);
 
             foreach (FPGA_Support.FPGACategory category in loader.Categories)
             {
@@ -374,7 +374,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (myGUID.Contains(node.TypeGUID))
                 {
-                    catList.Add(new FPGACategory((SystemStorage.SectionType)node).BaseNodeFixType());
+                    catList.Add((FPGACategory)Utilities.BaseNodeFixType(new FPGACategory((SystemStorage.SectionType)node)));
                 }
             }
             return catList.ToArray();
@@ -392,7 +392,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return false;
             }
 
-            SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { category.myNode };
+            SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { (SystemStorage.SectionType)category.myNode };
             return myNode.AddMultipleSectionType(ref T, SystemStorage.DuplicateOp.Update);
         }
     }

@@ -52,7 +52,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (myGUID.Contains(node.TypeGUID))
 				{
-					return new ReceiveTime((SystemStorage.ChannelType)node).BaseNodeFixType();
+					return (ReceiveTime)Utilities.BaseNodeFixType(new ReceiveTime((SystemStorage.ChannelType)node));
 				}
 			}
 			return null;
@@ -69,7 +69,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (myGUID.Contains(node.TypeGUID))
 				{
-					return new TimeDifference((SystemStorage.ChannelType)node).BaseNodeFixType();
+					return (TimeDifference)Utilities.BaseNodeFixType(new TimeDifference((SystemStorage.ChannelType)node));
 				}
 			}
 			return null;
@@ -86,7 +86,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (myGUID.Contains(node.TypeGUID))
 				{
-					return new FrameID((SystemStorage.ChannelType)node).BaseNodeFixType();
+					return (FrameID)Utilities.BaseNodeFixType(new FrameID((SystemStorage.ChannelType)node));
 				}
 			}
 			return null;
@@ -104,7 +104,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { receiveTime.myNode };
+			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { (SystemStorage.ChannelType)receiveTime.myNode };
 			return myNode.AddMultipleChannelType(ref T, SystemStorage.DuplicateOp.Update);
 		}
 
@@ -120,7 +120,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { timeDifference.myNode };
+			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { (SystemStorage.ChannelType)timeDifference.myNode };
 			return myNode.AddMultipleChannelType(ref T, SystemStorage.DuplicateOp.Update);
 
 		}
@@ -137,7 +137,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { frameID.myNode };
+			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { (SystemStorage.ChannelType)frameID.myNode };
 			return myNode.AddMultipleChannelType(ref T, SystemStorage.DuplicateOp.Update);
 		}
 	}

@@ -74,7 +74,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (myGUID.Contains(node.TypeGUID))
 				{
-					chanList.Add(new StimulusChannel((SystemStorage.ChannelType)node).BaseNodeFixType());
+					chanList.Add((StimulusChannel)Utilities.BaseNodeFixType(new StimulusChannel((SystemStorage.ChannelType)node)));
 				}
 			}
 			return chanList.ToArray();
@@ -92,7 +92,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { stimulusChannel.myNode };
+			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { (SystemStorage.ChannelType)stimulusChannel.myNode };
 			return myNode.AddMultipleChannelType(ref T, SystemStorage.DuplicateOp.Update);
 		}
 
@@ -107,7 +107,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		internal bool AddNewStimulusChannel(string Name, string Units, uint BitFields, double[] DefaultValue)
 		{
 			StimulusChannel stimulusChannel = new StimulusChannel(Name, Units, BitFields, DefaultValue);
-			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { stimulusChannel.myNode };
+			SystemStorage.ChannelType[] T = new SystemStorage.ChannelType[] { (SystemStorage.ChannelType)stimulusChannel.myNode };
 			return myNode.AddMultipleChannelType(ref T, SystemStorage.DuplicateOp.Update);
 		}
 	}

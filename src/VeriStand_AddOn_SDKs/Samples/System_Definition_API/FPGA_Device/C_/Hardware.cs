@@ -62,7 +62,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			{
 				if (myGUID.Contains(node.TypeGUID))
 				{
-					chasList.Add(new Chassis((SystemStorage.SectionType)node).BaseNodeFixType());
+					chasList.Add((Chassis)Utilities.BaseNodeFixType(new Chassis((SystemStorage.SectionType)node)));
 				}
 			}
 
@@ -104,7 +104,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { chassis.myNode };
+			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { (SystemStorage.SectionType)chassis.myNode };
 			try
 			{
 				error = Error.NoError;
@@ -131,7 +131,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 				return false;
 			}
 
-			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { slsc.myNode };
+			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { (SystemStorage.SectionType)slsc.myNode };
 			try
 			{
 				error = Error.NoError;
@@ -165,7 +165,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		public Chassis AddNewChassis(string Name, out Error error)
 		{
 			Chassis newchassis = new Chassis(Name);
-			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { newchassis.myNode };
+			SystemStorage.SectionType[] T = new SystemStorage.SectionType[] { (SystemStorage.SectionType)newchassis.myNode };
 			try
 			{
 				error = Error.NoError;

@@ -1,0 +1,34 @@
+// Stand-in for NI VeriStand's NationalInstruments.VeriStand.DAQPlugin assembly (not available here); written from its callers in src/.
+namespace NationalInstruments.VeriStand.DAQPlugin
+{
+    /// <summary>
+    /// The kind of DAQ channel a plug-in applies to. AnalogInput is the default (0): src/ leaves the type at its
+    /// default for analog input channels.
+    /// </summary>
+    public enum PluginType
+    {
+        AnalogInput,
+        AnalogOutput,
+        CounterInput,
+        CounterOutput,
+        Channel,
+        Both
+    }
+
+    /// <summary>
+    /// The type of a plug-in setting.
+    /// </summary>
+    public enum ValueDataType
+    {
+        String,
+        Doubles,
+        U64S,
+        U32S,
+        U16S,
+        I64S,
+        I32S,
+        I16S,
+        Enumerations,
+        Booleans
+    }
+}
