@@ -3,7 +3,8 @@ using System.IO;
 using NationalInstruments.VeriStand;
 using NationalInstruments.VeriStand.SystemDefinitionAPI;
 
-// Creates a system definition with two targets and a few user channels, prints its tree and tries to save it.
+// Creates a system definition with two targets and a few user channels, prints its tree and tries to save it;
+// then opens the shipped Demo.nivssdf and prints part of it.
 class Program
 {
     static void Main()
@@ -24,6 +25,16 @@ class Program
         string saveError;
         bool saved = definition.SaveSystemDefinitionFile(out saveError);
         Console.WriteLine(saved ? "Saved to " + path : "Not saved: " + saveError);
+
+        // Open the system definition file that ships with the example and print part of it.
+        var demo = new SystemDefinition(Path.Combine(AppContext.BaseDirectory, "Demo.nivssdf"));
+        Target target = demo.Root.GetTargets().GetTargetList()[0];
+        Console.WriteLine("{0}: target {1} at {2}", demo.Root.Name, target.Name, target.IPAddress);
+        Print(target.GetUserChannels(), 1);
+        foreach (Alias alias in demo.Root.GetAliases().GetAliasesList())
+        {
+            Console.WriteLine("  alias {0} -> {1}", alias.Name, alias.LinkedChannel.NodePath);
+        }
     }
 
     static void Print(BaseNode node, int depth)

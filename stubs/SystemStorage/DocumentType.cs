@@ -115,15 +115,21 @@ namespace NationalInstruments.VeriStand.SystemStorage
             {
                 e.Add(new XAttribute("Units", channel.Units ?? string.Empty), new XAttribute("BitFields", channel.BitFields),
                     new XAttribute("RowDim", channel.RowDim), new XAttribute("ColDim", channel.ColDim));
-                e.Add(new XElement("ValueTable", channel.valueTableNames.Select((n, i) =>
-                    new XElement("Entry", new XAttribute("Name", n), new XAttribute("Value", Text(channel.valueTableValues[i]))))));
+                if (channel.valueTableNames.Length > 0)
+                {
+                    e.Add(new XElement("ValueTable", channel.valueTableNames.Select((n, i) =>
+                        new XElement("Entry", new XAttribute("Name", n), new XAttribute("Value", Text(channel.valueTableValues[i]))))));
+                }
             }
             var waveform = node as WaveformType;
             if (waveform != null)
             {
                 e.Add(new XAttribute("Units", waveform.Units ?? string.Empty), new XAttribute("DataType", waveform.DataType));
             }
-            e.Add(WriteValue(new XElement("DefaultValue"), node.DefaultValue));
+            if (node.DefaultValue == null || node.DefaultValue.Length > 0 || channel != null)
+            {
+                e.Add(WriteValue(new XElement("DefaultValue"), node.DefaultValue));
+            }
             foreach (PropertyType p in node.properties)
             {
                 var property = new XElement("Property", new XAttribute("Name", p.Name), new XAttribute("Content", p.Content));
@@ -243,7 +249,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                         RowDim = (int)e.Attribute("RowDim"),
                         ColDim = (int)e.Attribute("ColDim"),
                     };
-                    var entries = e.Element("ValueTable").Elements("Entry").ToArray();
+                    var entries = e.Elements("ValueTable").Elements("Entry").ToArray();
                     ChannelType.SetValueTable(channel, entries.Select(x => (string)x.Attribute("Name")).ToArray(),
                         entries.Select(x => (double)ReadScalar("Double", (string)x.Attribute("Value"))).ToArray());
                     node = channel;
@@ -259,7 +265,10 @@ namespace NationalInstruments.VeriStand.SystemStorage
             }
             node.Description = (string)e.Attribute("Description");
             node.Identifier = Guid.Parse((string)e.Attribute("Identifier"));
-            node.DefaultValue = (double[])ReadValue(e.Element("DefaultValue"));
+            if (e.Element("DefaultValue") != null)
+            {
+                node.DefaultValue = (double[])ReadValue(e.Element("DefaultValue"));
+            }
             foreach (XElement p in e.Elements("Property"))
             {
                 var content = (PropertyContent)Enum.Parse(typeof(PropertyContent), (string)p.Attribute("Content"));

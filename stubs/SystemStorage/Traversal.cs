@@ -113,10 +113,20 @@ namespace NationalInstruments.VeriStand.SystemStorage.Utilities
 
     public static class ModelUtilities
     {
-        /// <summary>Renames the model in the parameter expressions ("Model/..." paths) below a model node.</summary>
+        /// <summary>Puts the model's new name into the model-scoped parameter expressions ("Model/parameter") below it.</summary>
         public static void UpdateParameterExpressions(string newModelName, BaseNodeType modelNode)
         {
-            throw new NotSupportedException("ModelUtilities stand-in: not implemented yet");
+            foreach (BaseNodeType node in modelNode.GetNodeChildren(true))
+            {
+                string expression;
+                string[] parts = node.GetStringProperty("Expression", out expression)
+                    ? StringArrayToNodePathUtils.NodePathToStringArray(expression) : new string[0];
+                if (parts.Length == 2)
+                {
+                    parts[0] = newModelName;
+                    node.SetStringProperty("Expression", StringArrayToNodePathUtils.PathArrayToString(parts));
+                }
+            }
         }
     }
 }
