@@ -6,6 +6,7 @@
 using System;
 using System.Collections.Generic;
 using System.Globalization;
+using System.IO;
 using System.Linq;
 using System.Xml.Linq;
 
@@ -59,7 +60,7 @@ namespace NationalInstruments.VeriStand.SystemStorage
                     new XAttribute("Version", string.Format("{0}.{1}.{2}.{3}", Version.Major, Version.Minor, Version.Fix, Version.Build)),
                     new XAttribute("Content", Content),
                     WriteNode(Item));
-                new XDocument(file).Save(filePath);
+                File.WriteAllText(filePath, file.ToString());
                 DocumentFilePath = filePath;
                 errors = string.Empty;
                 return true;
