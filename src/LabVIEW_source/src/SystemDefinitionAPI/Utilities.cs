@@ -334,6 +334,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             switch (type)
             {
+                case DependentFilePropertyType.Relative:
                 case DependentFilePropertyType.TargetDependantFileRoot:
                     return BuildPath(basePath, path);
                 case DependentFilePropertyType.ToAppDataDir:
@@ -856,7 +857,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 case "C988A160-0211-11E2-8F86-F85C6188709B":
                 case "D0E0AD4A-0211-11E2-9E7C-F95C6188709B": return new Channel((ChannelType)node.myNode);
                 case "cbfdde93-6581-4b7c-83b8-e88484f25b2e":
-                case "03D3B9D3-1485-13A6-56351D6DFA577AE9": return new ModelDefaultGroup((SectionType)node.myNode);
+                case "03D3B9D3-1485-13A6-56351D6DFA577AE9": return node as ModelDefaultGroup ?? new ModelDefaultGroup((SectionType)node.myNode);
                 case "7a8b0fda-5a4b-4ce7-988b-4b652e30d655": return new FinishedFiles((ChannelType)node.myNode);
                 case "3ea8ee87-daf4-4abc-a6e6-9c54a9452824": return new SLSC((SectionType)node.myNode);
                 case "2d230194-1f79-4241-ad00-e5b0a0d634cb": return new SLSCChassis((SectionType)node.myNode);
