@@ -113,7 +113,8 @@ namespace NationalInstruments.VeriStand.SystemStorage.Utilities
 
     public static class ModelUtilities
     {
-        /// <summary>Puts the model's new name into the model-scoped parameter expressions ("Model/parameter") below it.</summary>
+        /// <summary>Puts the model's new name into the parameter expressions below it that start with the model's name
+        /// ("Model/parameter", "Model/group/parameter"); one-part (target-scoped) expressions stay.</summary>
         public static void UpdateParameterExpressions(string newModelName, BaseNodeType modelNode)
         {
             foreach (BaseNodeType node in modelNode.GetNodeChildren(true))
@@ -121,7 +122,7 @@ namespace NationalInstruments.VeriStand.SystemStorage.Utilities
                 string expression;
                 string[] parts = node.GetStringProperty("Expression", out expression)
                     ? StringArrayToNodePathUtils.NodePathToStringArray(expression) : new string[0];
-                if (parts.Length == 2)
+                if (parts.Length >= 2)
                 {
                     parts[0] = newModelName;
                     node.SetStringProperty("Expression", StringArrayToNodePathUtils.PathArrayToString(parts));
