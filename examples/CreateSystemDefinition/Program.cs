@@ -3,7 +3,7 @@ using System.IO;
 using NationalInstruments.VeriStand;
 using NationalInstruments.VeriStand.SystemDefinitionAPI;
 
-// Creates a system definition with two targets and a few user channels, prints its tree and tries to save it;
+// Creates a system definition with two targets, a few user channels and an imported model, prints its tree and tries to save it;
 // then opens the shipped Demo.nivssdf and prints part of it.
 class Program
 {
@@ -19,6 +19,13 @@ class Program
         {
             userChannels.AddNewUserChannel(name, "A user channel", "units", 0.0, out error);
         }
+
+        // Import the model file that ships with the example into the first target.
+        var model = new Model("Engine", "An example model", Path.Combine(AppContext.BaseDirectory, "Engine.so"),
+            Model.AutomaticProcessorValue, 1, 1, true, true, "", true, "", false);
+        definition.Root.GetTargets().GetTargetList()[0].GetSimulationModels().GetModels().AddModel(model, out error);
+        Console.WriteLine("Model {0}: {1} parameters, {2} signals", model.Name,
+            model.GetParametersSection().GetParameters(true).Length, model.GetSignalsSection().GetSignals(true).Length);
 
         Print(definition.Root, 0);
 
