@@ -2,8 +2,8 @@
 namespace NationalInstruments.VeriStand.DAQPlugin
 {
     /// <summary>
-    /// The kind of DAQ channel a plug-in applies to. AnalogInput is the default (0): src/ leaves the type at its
-    /// default for analog input channels.
+    /// The kind of DAQ channel a plug-in applies to (the Type attribute of a plug-in file); a Both plug-in applies
+    /// to every kind.
     /// </summary>
     public enum PluginType
     {

@@ -7,6 +7,11 @@ namespace NationalInstruments.VeriStand.DAQPlugin
     public class Setting
     {
         /// <summary>
+        /// The name shown for the setting.
+        /// </summary>
+        public string Name { get; set; }
+
+        /// <summary>
         /// The name of the node property that holds the setting.
         /// </summary>
         public string ActualName { get; set; }
