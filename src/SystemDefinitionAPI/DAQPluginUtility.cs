@@ -182,24 +182,25 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             StringBuilder exceptionMessage = new StringBuilder();
             switch (_myNode.TypeGUID)
             {
-                case "775506DD-1485-13A6-569AA9AEB5FBC117":
+                case "7755070C-1485-13A6-56E9A76A19C3486D":
+                case "cb007fea-be21-4d5d-955c-7b79ed787936":
                     //CounterInput
                     pluginType = PluginType.CounterInput;
                     break;
-                case "775506ED-1485-13A6-56B51E84EB822783":
+                case "752db777-ef6c-46ec-bfb0-124f3214f4d1":
                     //CounterOutput
                     pluginType = PluginType.CounterOutput;
                     break;
-                case "775506FD-1485-13A6-56399B676D4C3FBE":
+                case "775506CE-1485-13A6-56A13E7139081FC2":
                     //AnalogInput
                     pluginType = PluginType.AnalogInput;
                     break;
-                case "7755070C-1485-13A6-56E9A76A19C3486D":
-                case "cb007fea-be21-4d5d-955c-7b79ed787936":
+                case "775506DD-1485-13A6-569AA9AEB5FBC117":
                     //AnalogOutput
                     pluginType = PluginType.AnalogOutput;
                     break;
-                case "752db777-ef6c-46ec-bfb0-124f3214f4d1":
+                case "775506ED-1485-13A6-56B51E84EB822783":
+                case "775506FD-1485-13A6-56399B676D4C3FBE":
                     //Channel
                     pluginType = PluginType.Channel;
                     break;
@@ -346,24 +347,25 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             PluginType pluginType = default(PluginType);
             switch (_myNode.TypeGUID)
             {
-                case "775506DD-1485-13A6-569AA9AEB5FBC117":
+                case "7755070C-1485-13A6-56E9A76A19C3486D":
+                case "cb007fea-be21-4d5d-955c-7b79ed787936":
                     //CounterInput
                     pluginType = PluginType.CounterInput;
                     break;
-                case "775506ED-1485-13A6-56B51E84EB822783":
+                case "752db777-ef6c-46ec-bfb0-124f3214f4d1":
                     //CounterOutput
                     pluginType = PluginType.CounterOutput;
                     break;
-                case "775506FD-1485-13A6-56399B676D4C3FBE":
+                case "775506CE-1485-13A6-56A13E7139081FC2":
                     //AnalogInput
                     pluginType = PluginType.AnalogInput;
                     break;
-                case "7755070C-1485-13A6-56E9A76A19C3486D":
-                case "cb007fea-be21-4d5d-955c-7b79ed787936":
+                case "775506DD-1485-13A6-569AA9AEB5FBC117":
                     //AnalogOutput
                     pluginType = PluginType.AnalogOutput;
                     break;
-                case "752db777-ef6c-46ec-bfb0-124f3214f4d1":
+                case "775506ED-1485-13A6-56B51E84EB822783":
+                case "775506FD-1485-13A6-56399B676D4C3FBE":
                     //Channel
                     pluginType = PluginType.Channel;
                     break;
