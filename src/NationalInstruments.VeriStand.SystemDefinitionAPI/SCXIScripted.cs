@@ -1211,7 +1211,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			"77550910-1485-13A6-56709E324CCA0AAB",
 			"77550920-1485-13A6-56C67856834B2103",
 			"7755092F-1485-13A6-56961FCEBFD220B7",
-			"7755094E-1485-13A6-56A477DCB9023A3D"};
+			"7755094E-1485-13A6-56A477DCB9023A3D",
+			"848aac287b8d474fac7ca31662b821d022222"};
 			List<SCXIModule> returnList = new List<SCXIModule>();
 			foreach (BaseNodeType n in myNode.GetNodeChildren(false,  NationalInstruments.VeriStand.SystemStorage.TraversalMode.TypeGUID))
 			{
