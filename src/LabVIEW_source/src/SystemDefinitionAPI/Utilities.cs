@@ -205,7 +205,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             string tempslash = System.IO.Path.DirectorySeparatorChar.ToString();
             if (!path.Contains(tempslash))
             {
-                relative = "path";
+                relative = path;
                 return ".";
             }
             else if (path.EndsWith(tempslash))
