@@ -438,7 +438,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 d.RealTimeSystemDestination = Utilities.StripPathIfInLLB(d.RealTimeSystemDestination);
                 string absPath = Utilities.PathTypePairToAbsolutePath(d.Source.Path1, d.Source.Type);
                 DependentFileType dft = Utilities.ResolvePathType(this.GetDocumentPath(), ref absPath);
-                DependentFileList.Add(new DependentFile(d.Source.Path1, dft, d.Version, d.ForceDownload,
+                DependentFileList.Add(new DependentFile(absPath, dft, d.Version, d.ForceDownload,
                                 d.RealTimeSystemDestination, d.SupportedTarget.ToString(), String.Empty));
             }
             AddDependencies(DependentFileList.ToArray());
