@@ -85,5 +85,73 @@ namespace SystemDefinitionAPI.Tests
             Assert.Equal("Actual number of read packets exceeds given packet count.", e.Message);
             File.Delete(invalid);
         }
+
+        [Fact]
+        public void SlscChassisModulesAreExportedAndImported()
+        {
+            SLSC slsc = SystemDefinitionTests.NewDefinition().Root.GetTargets().GetTargetList().Single().GetHardware().GetSLSC();
+            var chassis = new SLSCChassis("SLSC1", SLSCChassis.SLSCChassisType.e12001_CHASSIS_TYPE);
+            Error error;
+            slsc.AddSLSCChassis(chassis, out error);
+            Assert.False(error.IsError);
+            chassis.ChassisID = "slsc-rack-1";
+            SLSCModules modules = chassis.GetModulesSection();
+            Assert.True(modules.SetModule(3, new SLSCModuleCustomDevice("DIO", CustomDeviceTests.ScopeGuid, 3), out error));
+
+            SLSCChassis added = slsc.GetSLSCChassisList().Single();
+            Assert.Equal("SLSC-12001", added.ChassisType);
+            Assert.Equal(new[] { "BatteryVoltageSensor", "FanVoltageSensor" }, added.GetChassisChannelsSection().GetChildren().Select(c => c.Name));
+            Assert.Null(added.GetModulesSection().GetModule(1, out error));
+            SLSCModuleCustomDevice dio = added.GetModulesSection().GetModule(3, out error);
+            Assert.Equal("DIO", dio.Name);
+            Assert.Equal(3, dio.SlotNumber);
+            Assert.Equal(new[] { "Slot 1 (Empty)", "Slot 2 (Empty)", "DIO", "Slot 4 (Empty)" },
+                added.GetModulesSection().GetChildren().Take(4).Select(c => c.Name));
+            Assert.IsType<SLSCModuleCustomDevice>(added.GetModulesSection().GetChildren()[2]);
+
+            string file = Path.GetTempFileName();
+            slsc.ExportConfiguration(file, out error);
+            Assert.False(error.IsError);
+            SLSC other = SystemDefinitionTests.NewDefinition().Root.GetTargets().GetTargetList().Single().GetHardware().GetSLSC();
+            other.ImportConfigurations(file, out error);
+            other.ImportConfigurations(file, out error);
+            File.Delete(file);
+
+            Assert.False(error.IsError);
+            Assert.Equal(new[] { "SLSC1", "SLSC1 1" }, other.GetSLSCChassisList().Select(c => c.Name));
+            SLSCChassis imported = other.GetSLSCChassisList()[0];
+            Assert.Equal("slsc-rack-1", imported.ChassisID);
+            Assert.Equal("DIO", imported.GetModulesSection().GetModule(3, out error).Name);
+            Assert.True(dio.RemoveNode());
+            Assert.Null(added.GetModulesSection().GetModule(3, out error));
+            Assert.Equal("DIO", imported.GetModulesSection().GetModule(3, out error).Name);
+        }
+
+        [Fact]
+        public void SlscErrors()
+        {
+            SLSC slsc = SystemDefinitionTests.NewDefinition().Root.GetTargets().GetTargetList().Single().GetHardware().GetSLSC();
+            Error error;
+            slsc.AddSLSCChassis(null, out error);
+            Assert.Equal("Input SLSCChassis cannot be null.", error.Message);
+            slsc.AddSLSCChassis(new SLSCChassis("SLSC1", SLSCChassis.SLSCChassisType.e12001_CHASSIS_TYPE), out error);
+            slsc.AddSLSCChassis(new SLSCChassis("SLSC1", SLSCChassis.SLSCChassisType.e12001_CHASSIS_TYPE), out error);
+            Assert.True(error.IsError);
+            Assert.Single(slsc.GetSLSCChassisList());
+
+            SLSCModules modules = slsc.GetSLSCChassisList().Single().GetModulesSection();
+            Assert.False(modules.SetModule(13, new SLSCModuleCustomDevice("DIO", CustomDeviceTests.ScopeGuid, 13), out error));
+            Assert.Equal("One indexed slot number must be greater than zero", error.Message);
+            Assert.Null(modules.GetModule(0, out error));
+            Assert.True(error.IsError);
+            Assert.False(modules.SetModule(2, new SLSCModuleCustomDevice("DIO", CustomDeviceTests.ScopeGuid, 3), out error));
+            Assert.Equal("Slot number does not match custom device with slot number 3", error.Message);
+
+            string file = Path.GetTempFileName();
+            File.WriteAllText(file, "<SystemDefinitionFile");
+            slsc.ImportConfigurations(file, out error);
+            File.Delete(file);
+            Assert.Equal(-307691, error.Code);
+        }
     }
 }
