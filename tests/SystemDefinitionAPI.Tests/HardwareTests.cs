@@ -41,10 +41,13 @@ namespace SystemDefinitionAPI.Tests
             Assert.IsType<FPGAAnalogInput>(inputs[0]);
             Assert.Equal("V", inputs[1].Units);
             Assert.Equal(16u, inputs[1].ChannelBitOffset);
+            Assert.True(inputs[1].IsReadable);
+            Assert.False(inputs[1].IsWritable);
             FPGACategory outputs = categories[1].GetCategoryList().Single();
             Assert.IsType<FPGADOCategory>(outputs);
             Assert.IsType<FPGADigitalOutput>(outputs.GetChannelList().Single());
             Assert.Equal(1.0, outputs.GetChannelList().Single().InitialValue);
+            Assert.True(outputs.GetChannelList().Single().IsWritable);
             FPGAChannel pwm = categories[2].GetChannelList().Single();
             Assert.IsType<FPGAPWMOutput>(pwm);
             Assert.Equal(2000u, pwm.PeriodPWM);
@@ -152,6 +155,74 @@ namespace SystemDefinitionAPI.Tests
             slsc.ImportConfigurations(file, out error);
             File.Delete(file);
             Assert.Equal(-307691, error.Code);
+        }
+        [Fact]
+        public void ReflectiveMemoryDeviceHasDataChannelsFoldersAndInterrupts()
+        {
+            Chassis chassis = NewChassis();
+            DataSharing dataSharing = chassis.GetDataSharing();
+            Error error;
+            Assert.True(dataSharing.AddReflectiveMemory("RFM1", out error));
+            ReflectiveMemory rfm = dataSharing.GetReflectiveMemory();
+            rfm.VISAResource = "PXI0::14::INSTR";
+
+            ReflectiveMemoryDataChannels data = rfm.GetDataChannels();
+            Assert.True(data.AddDataChannel(new ReflectiveMemoryDataChannel("Speed", "", 256, ReflectiveMemoryDataChannelDataType.Double, 1.5,
+                ReflectiveMemoryDataChannelAccessType.Write), out error));
+            Assert.True(data.AddFolder(new ReflectiveMemoryFolder("Engine", "Engine values"), out error));
+            data.GetFolders().Single().AddDataChannel(new ReflectiveMemoryDataChannel("Torque", "", 264, ReflectiveMemoryDataChannelDataType.Int32, 0,
+                ReflectiveMemoryDataChannelAccessType.Read), out error);
+
+            ReflectiveMemory read = chassis.GetDataSharing().GetReflectiveMemory();
+            Assert.Equal("PXI0::14::INSTR", read.VISAResource);
+            ReflectiveMemoryDataChannel speed = read.GetDataChannels().GetDataChannels().Single();
+            Assert.Equal(256, speed.MemoryAddress);
+            Assert.Equal(ReflectiveMemoryDataChannelDataType.Double, speed.DataType);
+            Assert.Equal(ReflectiveMemoryDataChannelAccessType.Write, speed.Type);
+            Assert.Equal(1.5, speed.InitialValue);
+            ReflectiveMemoryDataChannel torque = read.GetDataChannels().GetFolders().Single().GetDataChannels().Single();
+            Assert.Equal(ReflectiveMemoryDataChannelAccessType.Read, torque.Type);
+            Assert.Equal("Ring Read Late Count", read.GetInformationChannels().GetRingReadLateCount().Name);
+            Assert.Equal("Node Write Late Count", read.GetInformationChannels().GetWriteLateCount().Name);
+
+            read.EnableInterrupt(5, ReflectiveMemoryInterruptType.NetworkInterrupt2, speed);
+            Assert.True(read.GenerateInterrupt);
+            Assert.False(read.InterruptAllNodes);
+            Assert.Equal(5, read.InterruptTargetNode);
+            Assert.Equal((ushort)ReflectiveMemoryInterruptType.NetworkInterrupt2, read.InterruptType);
+            Assert.False(read.InterruptDataConstant);
+            Assert.Equal(speed.NodePath, read.InterruptChannelData.NodePath);
+            read.EnableInterrupt(ReflectiveMemoryInterruptType.NetworkInterrupt1, 7u);
+            Assert.True(read.InterruptAllNodes);
+            Assert.True(read.InterruptDataConstant);
+            Assert.Equal(7u, read.InterruptConstantData);
+            Assert.Null(read.InterruptChannelData);
+            read.DisableInterrupt();
+            Assert.False(read.GenerateInterrupt);
+            Assert.Equal(0u, read.InterruptConstantData);
+
+            Assert.False(data.AddDataChannel(null, out error));
+            Assert.Equal(ErrorCode.InvalidParameter, (ErrorCode)error.Code);
+        }
+
+        [Fact]
+        public void DataSharingNetworkHoldsAReflectiveMemoryNetwork()
+        {
+            SystemDefinition sd = SystemDefinitionTests.NewDefinition();
+            DataSharingNetwork network = sd.Root.GetDataSharingNetwork();
+            Error error;
+            Assert.Null(network.GetReflectiveMemoryNetwork());
+            Assert.True(network.AddReflectiveMemoryNetwork("RFM Net", out error));
+            ReflectiveMemoryNetwork rfm = network.GetReflectiveMemoryNetwork();
+            rfm.StartMemoryAddress = 0x1000;
+            rfm.ExportMemoryTable = true;
+
+            ReflectiveMemoryNetwork read = sd.Root.GetDataSharingNetwork().GetReflectiveMemoryNetwork();
+            Assert.Equal("RFM Net", read.Name);
+            Assert.Equal(0x1000, read.StartMemoryAddress);
+            Assert.Equal(134217727, read.MaximumEndMemoryAddress);
+            Assert.True(read.ExportMemoryTable);
+            Assert.Equal(30, sd.Root.GetDataSharingNetwork().DynamicDataSize);
         }
     }
 }

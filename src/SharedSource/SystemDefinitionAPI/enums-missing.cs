@@ -512,7 +512,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI {
 }
 namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support {
     internal enum ChannelType : uint {
-        FrameReadChannel = 0,
-        FrameWriteChannel = 1,
+        FrameReadChannel = 1,
+        FrameWriteChannel = 3,
     }
 }
