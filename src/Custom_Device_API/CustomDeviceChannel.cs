@@ -229,7 +229,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                         return false;
                     }
                     BaseNodeType cjcNode;
-                    scale.BaseNodeType.GetDependentNodeValue("ThermocoupleCJCSource", out cjcNode);
+                    scale.BaseNodeType.GetDependentNodeValue("Thermo CJC Source", out cjcNode);
                     // Check for same target.
                     if (!SystemStorage.Utilities.NodeLookup.IsNodeUnderSameTarget(BaseNodeType, cjcNode))
                     {
