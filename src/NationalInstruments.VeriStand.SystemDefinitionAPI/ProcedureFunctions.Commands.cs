@@ -33,7 +33,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                                    "a48694e4-1904-4215-b4b8-a6c6f5e4d7ac",
                                    "b485fef3-012c-4c9e-acdb-c204000d11e5",
                                    "9befd21d-52c4-436d-80e3-13ccac078e82",
-                                   "e41ddd95-eff3-4578-b5b7-4ad8fcaf6b9a"};
+                                   "e41ddd95-eff3-4578-b5b7-4ad8fcaf6b9a",
+                                   "2f0ec22d-5895-4a84-b694-3997f603f4e9"};
 
 
          var results = new List<Command>();

@@ -196,9 +196,18 @@ namespace NationalInstruments.VeriStand.SystemStorage
             return Top as RootType;
         }
 
+        /// <summary>True when one of the two nodes stands under the other (or they are the same node).</summary>
         public bool IsNodeRelative(BaseNodeType other)
         {
-            return other != null && ReferenceEquals(Top, other.Top);
+            return other != null && (SelfAndAncestors().Contains(other) || other.SelfAndAncestors().Contains(this));
+        }
+
+        internal IEnumerable<BaseNodeType> SelfAndAncestors()
+        {
+            for (BaseNodeType n = this; n != null; n = n.parent)
+            {
+                yield return n;
+            }
         }
 
         public bool IsReferenceSameObject(BaseNodeType other)
