@@ -8,8 +8,19 @@ namespace SystemDefinitionAPI.Tests
 {
     public class ScaleTests
     {
-        // A custom device of no installed kind gives a readable, scalable channel without any hardware.
-        internal static CustomDeviceChannel ScalableChannel(Target target, string name)
+        // A DAQ internal channel is readable and scalable without any DAQ plug-in.
+        private static DAQInternalChannel ScalableChannel(Target target, string name)
+        {
+            Error e;
+            var device = new DAQDevice("Dev1", "", DAQDeviceInputConfiguration.Differential);
+            target.GetHardware().GetChassisList()[0].GetDAQ().AddDevice(device, out e);
+            var channel = new DAQInternalChannel(name, 0);
+            device.CreateInternalChannels(out e).AddInternalChannel(channel, out e);
+            return channel;
+        }
+
+        // A custom device of no installed kind gives a custom-device channel, which has its own Scale setter.
+        private static CustomDeviceChannel ScalableCustomDeviceChannel(Target target, string name)
         {
             Error e;
             var device = new CustomDevice("Device", "9cb8c2a1-1111-4b7e-9c55-000000000001");
@@ -25,7 +36,8 @@ namespace SystemDefinitionAPI.Tests
         {
             SystemDefinition sd = SystemDefinitionTests.NewDefinition();
             Target target = sd.Root.GetTargets().GetTargetList()[0];
-            CustomDeviceChannel tc = ScalableChannel(target, "TC");
+            DAQInternalChannel tc = ScalableChannel(target, "TC");
+            CustomDeviceChannel cdTc = ScalableCustomDeviceChannel(target, "CD TC");
             UserChannel cjc = target.GetUserChannels().AddNewUserChannel("CJC", "", "C", 25, out _);
             Scales scales = sd.Root.GetScales();
             Error e;
@@ -51,6 +63,8 @@ namespace SystemDefinitionAPI.Tests
             Assert.Equal(new[] { 0.0, 2.0 }, ((PolynomialScale)tc.Scale).PolynomialCoeff);
             tc.Scale = k;
             Assert.Equal("K", Assert.IsType<ThermocoupleScale>(tc.Scale).Name);
+            cdTc.Scale = k;
+            Assert.Equal("K", cdTc.Scale.Name);
             tc.Scale = lut;
             Assert.Equal("LUT", Assert.IsType<LookupTable>(tc.Scale).Name);
         }
@@ -62,7 +76,7 @@ namespace SystemDefinitionAPI.Tests
             Target target = sd.Root.GetTargets().GetTargetList()[0];
             var rt2 = new Target("RT2", "Linux_x64");
             sd.Root.GetTargets().AddTarget(rt2, out _);
-            CustomDeviceChannel tc = ScalableChannel(target, "TC");
+            DAQInternalChannel tc = ScalableChannel(target, "TC");
             UserChannel setpoint = target.GetUserChannels().AddNewUserChannel("Setpoint", "", "V", 0, out _);
             UserChannel otherCjc = rt2.GetUserChannels().AddNewUserChannel("CJC", "", "C", 25, out _);
             Scales scales = sd.Root.GetScales();
