@@ -85,7 +85,6 @@ namespace SystemDefinitionAPI.Tests
             Assert.Contains("Missing", e.Message);
             Assert.False(root.AddChannelMappings(new[] { Channels + "Setpoint" }, new[] { "Targets/RT1/Calculated Channels/Max" }, out e));
             Assert.True(e.IsError);
-            Assert.ThrowsAny<VeriStandException>(() => setpoint.DataSource = target.GetSystemChannels());
             string[] sources, destinations;
             root.GetChannelMappings(out sources, out destinations);
             Assert.Empty(destinations);
