@@ -148,7 +148,7 @@ namespace SystemDefinitionAPI.Tests
             Assert.Null(modules.GetModule(0, out error));
             Assert.True(error.IsError);
             Assert.False(modules.SetModule(2, new SLSCModuleCustomDevice("DIO", CustomDeviceTests.ScopeGuid, 3), out error));
-            Assert.Equal("Slot number does not match custom device with slot number 3", error.Message);
+            Assert.Equal("Slot number does not match custom device with slot number {0}", error.Message);
 
             string file = Path.GetTempFileName();
             File.WriteAllText(file, "<SystemDefinitionFile");

@@ -80,7 +80,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (customDevice.SlotNumber != slotNumber)
                 {
-                    error = new Error(ErrorCode.NationalInstruments_VeriStand_SystemDefinitionApi_ErrorDevicesIsNull, string.Format(Resources.CustomDeviceSlotNumberMismatch, customDevice.SlotNumber));
+                    error = new Error(ErrorCode.NationalInstruments_VeriStand_SystemDefinitionApi_ErrorDevicesIsNull, Resources.CustomDeviceSlotNumberMismatch);
                     return false;
                 }
 
