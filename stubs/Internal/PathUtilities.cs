@@ -43,7 +43,7 @@ namespace NationalInstruments.VeriStand.Internal
 
         /// <summary>
         /// Returns the path of toPath relative to fromPath when toPath lies below fromPath ("" when they are equal),
-        /// else null. A doubled separator is an escaped separator inside a name, not a boundary.
+        /// else null.
         /// </summary>
         public static string FindRelativePath(string fromPath, string toPath, char separator)
         {
@@ -59,11 +59,6 @@ namespace NationalInstruments.VeriStand.Internal
             string prefix = fromPath + separator;
             if (!toPath.StartsWith(prefix, StringComparison.Ordinal) || toPath.Length == prefix.Length)
             {
-                return null;
-            }
-            if (toPath[prefix.Length] == separator)
-            {
-                // "from//x" continues a name that contains the separator, so it is not below fromPath.
                 return null;
             }
             return toPath.Substring(prefix.Length);
