@@ -272,7 +272,8 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
         /// <summary>
         /// Adds the nodes as the last children of this node. On a name clash the DuplicateOp decides; afterwards
-        /// the array holds the nodes that stand in the tree. Returns false when a node was skipped.
+        /// the array holds the nodes that stand in the tree. Returns false when a node was skipped. A node that
+        /// another parent lists stays listed there too (Model's section of all parameters relies on it).
         /// </summary>
         internal bool AddChildren<T>(ref T[] nodes, DuplicateOp op) where T : BaseNodeType
         {
@@ -337,10 +338,6 @@ namespace NationalInstruments.VeriStand.SystemStorage
 
         internal void Attach(BaseNodeType node, int index)
         {
-            if (node.parent != null)
-            {
-                node.parent.children.Remove(node);
-            }
             node.parent = this;
             children.Insert(index, node);
             foreach (BaseNodeType n in node.SelfAndDescendants())
@@ -463,6 +460,10 @@ namespace NationalInstruments.VeriStand.SystemStorage
             if (root != null)
             {
                 root.RefreshNodeDependencies();
+            }
+            if (parent != null)
+            {
+                parent.children.Remove(this);
             }
             newParent.Attach(this, newParent.children.Count);
             error = Error.NoError;

@@ -88,6 +88,10 @@ namespace SystemDefinitionAPI.Tests
             Assert.Equal("port0", populated.GetDigitalInputSection().GetDIOPorts().Single().Name);
             Assert.Equal("port1", populated.GetDigitalOutputSection().GetDIOPorts().Single().Name);
             Assert.Equal(8, populated.GetDigitalOutputSection().GetDIOPorts()[0].GetDigitalOutputs().Length);
+            var oneInput = new DAQDevice("Dev3", "", DAQDeviceInputConfiguration.Default, 0, 0, 1, 2, 8);
+            DAQDigitalOutput[] outputs = oneInput.GetDigitalOutputSection().GetDIOPorts().Single().GetDigitalOutputs();
+            Assert.Equal(new[] { "DO1", "DO2" }, outputs.Select(o => o.Name));
+            Assert.Equal(new uint[] { 1, 0, 2, 0 }, outputs.SelectMany(o => new[] { o.DigitalLine, o.PortNumber }));
         }
 
         [Fact]
@@ -154,6 +158,9 @@ namespace SystemDefinitionAPI.Tests
             DAQCounterOutput output = counters.GetCounterOutputs().Single();
             Assert.Equal(DAQMeasurementType.CounterOutputPulseGeneration, output.MeasurementType);
             Assert.Equal(new[] { "Frequency", "Duty Cycle" }, output.GetChildren().Select(c => c.Name));
+            Assert.Equal("Duty Cycle", output.GetDataChannel(DAQDataChannelType.DutyCycle).Name);
+            Assert.Equal("Frequency", input.GetDataChannel(DAQDataChannelType.Frequency).Name);
+            Assert.IsType<DAQPulseGeneration>(counters.GetChildren().Single(c => c.Name == "PG5"));
 
             Assert.False(read[0].SetCounterIndex(9));
             Assert.Equal("CTR0", read[0].Counter);

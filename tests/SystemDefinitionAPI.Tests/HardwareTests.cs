@@ -125,6 +125,12 @@ namespace SystemDefinitionAPI.Tests
             SLSCChassis imported = other.GetSLSCChassisList()[0];
             Assert.Equal("slsc-rack-1", imported.ChassisID);
             Assert.Equal("DIO", imported.GetModulesSection().GetModule(3, out error).Name);
+            imported.ExportConfiguration(file, out error);
+            other.ImportConfigurations(file, out error);
+            File.Delete(file);
+            SLSCChassis single = other.GetSLSCChassisList().Last();
+            Assert.Equal(("SLSC1 2", "DIO"), (single.Name, single.GetModulesSection().GetModule(3, out error).Name));
+            Assert.NotEqual(imported.BaseNodeType.Identifier, single.BaseNodeType.Identifier);
             Assert.True(dio.RemoveNode());
             Assert.Null(added.GetModulesSection().GetModule(3, out error));
             Assert.Equal("DIO", imported.GetModulesSection().GetModule(3, out error).Name);

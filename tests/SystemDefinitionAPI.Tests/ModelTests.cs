@@ -90,10 +90,12 @@ namespace SystemDefinitionAPI.Tests
             ModelParameter[] allParameters = m.GetSectionWithAllParameters().GetParameters(true);
             Assert.Equal(3, allParameters.Length);
             Assert.True(m.ImportParameters(allParameters.Where(p => p.Name != "Limits")));
-            Assert.True(m.ImportParameters(allParameters));
+            Assert.Equal(3, m.GetSectionWithAllParameters().GetParameters(true).Length);
+            Assert.True(m.ImportParameters(m.GetSectionWithAllParameters().GetParameters(true)));
             Assert.Equal(new[] { "Kp", "Limits", "Gain" }, m.GetParametersSection().GetParameters(true).Select(p => p.Name));
             Assert.True(m.ImportSignals(m.GetSectionWithAllSignals().GetSignals(true).Where(s => s.Name == "speeds")));
             Assert.Equal("Signals/Plant/Integrator/speeds", RelativePath(m, m.GetSignalsSection().GetSignals(true).Single()));
+            Assert.Equal(3, m.GetSectionWithAllSignals().GetSignals(true).Length);
 
             m.RemoveParameters(m.GetParametersSection().GetParameters(true).Where(p => p.Name != "Gain"));
             Assert.Equal(new[] { "Gain" }, m.GetParametersSection().GetChildren().Select(c => c.Name));

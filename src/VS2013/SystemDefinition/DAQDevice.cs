@@ -520,7 +520,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 tmpDigitalOutputs = CreateDigitalOutputs(out error); tmpError |= error;
 
                 DAQDIOPort tmpDIOPort = null;
-                if (tmpPortWidth != 0 || tmpPortNumber != 0)
+                if (NumDIChannels > 0)
                     tmpPortWidth++;
                 for (UInt32 j = tmpPortWidth; j < NumDOChannels + tmpPortWidth; j++)
                 {

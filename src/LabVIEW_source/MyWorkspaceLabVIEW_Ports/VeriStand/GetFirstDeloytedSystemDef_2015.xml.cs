@@ -553,7 +553,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if ("752db777-ef6c-46ec-bfb0-124f3214f4d1" == child.TypeGUID)
                 {
-                    outputs.Add(new DAQCounterOutput((BaseNodeType)(SectionType)child));
+                    outputs.Add(DAQCounterOutput.FromNode((SectionType)child));
                 }
             }
             return outputs.ToArray();
@@ -566,7 +566,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if ("cb007fea-be21-4d5d-955c-7b79ed787936" == child.TypeGUID)
                 {
-                    inputs.Add(new DAQCounterInput((BaseNodeType)(SectionType)child));
+                    inputs.Add(DAQCounterInput.FromNode((SectionType)child));
                 }
             }
             return inputs.ToArray();

@@ -67,7 +67,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 }
 
                 ResetAllIdentifiers(doctype.Item);
-                SectionType[] sec = Array.ConvertAll<BaseNodeType, SectionType>(doctype.Item.FindNodeMatchGUID("2d230194-1f79-4241-ad00-e5b0a0d634cb", true), node => (SectionType)node);
+                BaseNodeType[] chassis = doctype.Item.TypeGUID == "2d230194-1f79-4241-ad00-e5b0a0d634cb" ? new[] { doctype.Item } : doctype.Item.FindNodeMatchGUID("2d230194-1f79-4241-ad00-e5b0a0d634cb", true);
+                SectionType[] sec = Array.ConvertAll<BaseNodeType, SectionType>(chassis, node => (SectionType)node);
                 ((SectionType)baseNode).AddMultipleSectionType(ref sec, DuplicateOp.Rename);
             }
             catch (Exception ex)
@@ -662,8 +663,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 case "775506DD-1485-13A6-569AA9AEB5FBC117": return new DAQAnalogOutput((ChannelType)node.myNode);
                 case "7755068F-1485-13A6-56B6F9724C6B7E7F": return new DAQAnalogOutputs((SectionType)node.myNode);
                 case "7755070C-1485-13A6-56E9A76A19C3486D": return new DAQCounter((ChannelType)node.myNode);
-                case "cb007fea-be21-4d5d-955c-7b79ed787936": return new DAQCounterInput((SectionType)node.myNode);
-                case "752db777-ef6c-46ec-bfb0-124f3214f4d1": return new DAQCounterOutput((SectionType)node.myNode);
+                case "cb007fea-be21-4d5d-955c-7b79ed787936": return DAQCounterInput.FromNode((SectionType)node.myNode);
+                case "752db777-ef6c-46ec-bfb0-124f3214f4d1": return DAQCounterOutput.FromNode((SectionType)node.myNode);
                 case "775506BE-1485-13A6-56F5A61BC0B6E309": return new DAQCounters((SectionType)node.myNode);
                 case "7755071C-1485-13A6-563FB4C0B9899C30": return new DAQDIOPort((SectionType)node.myNode);
                 case "77550632-1485-13A6-562E22989AF1271F": return new DAQDevice((SectionType)node.myNode);  

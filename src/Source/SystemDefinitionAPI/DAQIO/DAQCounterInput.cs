@@ -23,6 +23,12 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             : base(name, pluginGUID, "cb007fea-be21-4d5d-955c-7b79ed787936")
         {
         }
+
+        internal static DAQCounterInput FromNode(BaseNodeType node)
+        {
+            DAQCounterInput input = new DAQCounterInput(node);
+            return input.MeasurementType == DAQMeasurementType.CounterInputPulseMeasurement ? new DAQPulseMeasurement(node) : input;
+        }
         #endregion
     }
 }

@@ -23,6 +23,12 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             : base(name, pluginGUID, "752db777-ef6c-46ec-bfb0-124f3214f4d1")
         {
         }
+
+        internal static DAQCounterOutput FromNode(BaseNodeType node)
+        {
+            DAQCounterOutput output = new DAQCounterOutput(node);
+            return output.MeasurementType == DAQMeasurementType.CounterOutputPulseGeneration ? new DAQPulseGeneration(node) : output;
+        }
         #endregion
     }
 
