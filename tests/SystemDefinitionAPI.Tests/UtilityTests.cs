@@ -69,6 +69,12 @@ namespace SystemDefinitionAPI.Tests
             string file = Path.Combine(Path.GetTempPath(), "sub", "model.so");
             Assert.Equal(DependentFileType.Relative, Utilities.ResolvePathType(Path.Combine(Path.GetTempPath(), "x.nivssdf"), ref file));
             Assert.Equal(Path.Combine("sub", "model.so"), file);
+            string sibling = Path.Combine(Path.GetTempPath(), "proj2", "model.so");
+            file = sibling;
+            Assert.Equal(DependentFileType.Absolute, Utilities.ResolvePathType(Path.Combine(Path.GetTempPath(), "proj", "x.nivssdf"), ref file));
+            Assert.Equal(sibling, file);
+            Assert.Equal(".", Utilities.StripPath("folder" + sep, out relative));
+            Assert.Equal("folder" + sep, relative);
         }
 
         [Fact]

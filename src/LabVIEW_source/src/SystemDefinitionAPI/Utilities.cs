@@ -163,7 +163,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 FileInfo rootinfo = new FileInfo(root);
                 string rootdir = rootinfo.DirectoryName;
-                if (file.StartsWith(rootdir))
+                if (file.StartsWith(rootdir) && (rootdir.EndsWith("\\") || (file.Length > rootdir.Length && file[rootdir.Length] == System.IO.Path.DirectorySeparatorChar)))
                 {
                     file = file.Remove(0, rootdir.Length + ((rootdir.EndsWith("\\")) ? 0 : 1));
                     return DependentFileType.Relative;
@@ -211,8 +211,9 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             else if (path.EndsWith(tempslash))
             {
-                relative = path.Substring(path.LastIndexOf(tempslash, path.Length - 2) + 1);
-                return path.Substring(0, path.LastIndexOf(tempslash, path.Length - 2));
+                int index = path.LastIndexOf(tempslash, path.Length - 2);
+                relative = path.Substring(index + 1);
+                return index < 0 ? "." : path.Substring(0, index);
             }
             else
             {
