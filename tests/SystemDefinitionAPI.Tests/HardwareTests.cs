@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Xml.Schema;
@@ -55,6 +56,17 @@ namespace SystemDefinitionAPI.Tests
             Assert.True(device.ChangeRIOAddress(2, out error));
             Assert.Equal("RIO2", fpga.GetFPGADeviceList().Single().Name);
             Assert.Equal("RIO0", fpga.AddFPGADevice(FpgaConfigFile, out error).Name);
+
+            CultureInfo culture = CultureInfo.CurrentCulture;
+            CultureInfo.CurrentCulture = new CultureInfo("de-DE");
+            try
+            {
+                Assert.Equal(0.0003, fpga.AddFPGADevice(FpgaConfigFile, out error).GetCategoryList()[0].GetChannelList()[0].Scaling);
+            }
+            finally
+            {
+                CultureInfo.CurrentCulture = culture;
+            }
         }
 
         [Fact]

@@ -2,6 +2,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.Xml;
 
     public class FPGAChannel
@@ -115,7 +116,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             XmlNode scaleNode = myElement.SelectSingleNode(@"Scale");
             if (scaleNode != null)
             {
-                if (!double.TryParse(scaleNode.InnerText, out this.scaling))
+                if (!double.TryParse(scaleNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out this.scaling))
                 {
                     this.scaling = scaleMax;
                 }
@@ -127,7 +128,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             scaleNode = myElement.SelectSingleNode(@"Offset");
             if (scaleNode != null)
             {
-                if (!double.TryParse(scaleNode.InnerText, out this.scalingoffset))
+                if (!double.TryParse(scaleNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out this.scalingoffset))
                 {
                     this.scalingoffset = 0;
                 }
@@ -199,7 +200,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             nameElement = myElement.SelectSingleNode(@"InitialValue");
             if (nameElement != null)
             {
-                if (!double.TryParse(nameElement.InnerText, out this.initialvalue))
+                if (!double.TryParse(nameElement.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out this.initialvalue))
                 {
                     this.initialvalue = 0;
                 }

@@ -2,6 +2,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
 {
     using System;
     using System.Collections.Generic;
+    using System.Globalization;
     using System.IO;
     using System.Xml;
     using NationalInstruments.VeriStand.Internal;
@@ -40,7 +41,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
                 XmlNode tempnode = document.SelectSingleNode(@"/FPGADMAChannelData/Version");
                 if (tempnode != null)
                 {
-                    if (!double.TryParse(tempnode.InnerText, out this.version))
+                    if (!double.TryParse(tempnode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out this.version))
                     {
                         this.version = 0;
                     }

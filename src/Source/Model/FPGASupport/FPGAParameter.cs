@@ -1,5 +1,6 @@
 namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
 {
+    using System.Globalization;
     using System.Xml;
 
     class FPGAParameter
@@ -29,7 +30,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             XmlNode scaleNode = myElement.SelectSingleNode(@"Scale");
             if (scaleNode != null)
             {
-                if (!double.TryParse(scaleNode.InnerText, out scaling))
+                if (!double.TryParse(scaleNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out scaling))
                     scaling = scaleMax;
             }
             else
@@ -37,7 +38,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             scaleNode = myElement.SelectSingleNode(@"Offset");
             if (scaleNode != null)
             {
-                if (!double.TryParse(scaleNode.InnerText, out scalingoffset))
+                if (!double.TryParse(scaleNode.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out scalingoffset))
                     scalingoffset = 0;
             }
             else
@@ -59,7 +60,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             nameElement = myElement.SelectSingleNode(@"InitialValue");
             if (nameElement != null)
             {
-                if (!double.TryParse(nameElement.InnerText, out this.value))
+                if (!double.TryParse(nameElement.InnerText, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out this.value))
                     this.value = 0;
             }
             else
