@@ -27,6 +27,9 @@ namespace SystemDefinitionAPI.Tests
                 AlarmMode.Normal, AlarmState.Disabled, 0, 30, 0, "", out e);
             Assert.True(hot.AddAlarmStatusChannel());
             Assert.False(hot.AddAlarmStatusChannel());
+            hot.RequireAlarmAcknowledgement = true;
+            hot.AutoResetAlarm = false;
+            Assert.True(hot.RequireAlarmAcknowledgement);
 
             Assert.Equal(new[] { "OverTemp" }, alarms.GetAlarmList().Select(a => a.Name));
             Assert.Equal(new[] { "OverTemp", "Cold" }, alarms.GetAlarmList(true).Select(a => a.Name));

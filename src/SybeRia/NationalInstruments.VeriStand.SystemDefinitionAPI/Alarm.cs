@@ -210,7 +210,6 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             set
             {
                 myNode.SetBooleanProperty("Auto Reset Alarm", value);
-                myNode.SetBooleanProperty("Require Alarm Acknowledgement", value);
             }
         }
 
