@@ -101,7 +101,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 _myNode.SetStringProperty("Plugin GUID", value);
                 string error;
-                ReadPlugin(out error);
+                if (!ReadPlugin(out error))
+                    throw new ArgumentException(string.Format(Resources.InvalidPluginGUIDException, GetMeasurementType(value).ToString(), value, error), "value");
             }
         }
 
