@@ -31,6 +31,9 @@ namespace SystemDefinitionAPI.Tests
             hot.AutoResetAlarm = false;
             Assert.True(hot.RequireAlarmAcknowledgement);
 
+            alarms.AddNewAlarm("OverTemp", "", temp, new ValueSource(0.0), new ValueSource(0.0), null,
+                AlarmMode.Normal, AlarmState.Enabled, 0, 0, 0, "", out e);
+            Assert.Equal((int)ErrorCode.InvalidDuplicateParams, e.Code);
             Assert.Equal(new[] { "OverTemp" }, alarms.GetAlarmList().Select(a => a.Name));
             Assert.Equal(new[] { "OverTemp", "Cold" }, alarms.GetAlarmList(true).Select(a => a.Name));
             Alarm read = alarms.GetAlarmList()[0];

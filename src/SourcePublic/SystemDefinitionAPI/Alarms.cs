@@ -333,7 +333,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this section.");
             }
             catch (VeriStandException e)
             {
@@ -448,7 +449,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this section.");
             }
             catch (VeriStandException e)
             {
@@ -562,7 +564,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this section.");
             }
             catch (VeriStandException e)
             {
@@ -676,7 +679,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this section.");
             }
             catch (VeriStandException e)
             {
@@ -796,7 +800,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this section.");
             }
             catch (VeriStandException e)
             {
@@ -837,7 +842,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             try
             {
                 error = Error.NoError;
-                myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference);
+                if (!myNode.AddMultipleSectionType(ref newChildren, DuplicateOp.Reference))
+                    error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm folder could not be added to this section.");
             }
             catch (VeriStandException e)
             {

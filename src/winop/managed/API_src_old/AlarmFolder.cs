@@ -268,7 +268,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			try
 			{
 				error = Error.NoError;
-				((SystemStorage.SectionType)myNode).AddMultipleSectionType(ref alarmToAddArray, SystemStorage.DuplicateOp.DUPLICATE_INFEASIBLE);
+				if (!((SystemStorage.SectionType)myNode).AddMultipleSectionType(ref alarmToAddArray, SystemStorage.DuplicateOp.DUPLICATE_INFEASIBLE))
+					error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm could not be added to this alarm folder.");
 			}
 			catch (VeriStandException vsException)
 			{
@@ -309,7 +310,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			try
 			{
 				error = Error.NoError;
-				((SystemStorage.SectionType)myNode).AddMultipleSectionType(ref alarmFolderToAddArray, SystemStorage.DuplicateOp.DUPLICATE_INFEASIBLE);
+				if (!((SystemStorage.SectionType)myNode).AddMultipleSectionType(ref alarmFolderToAddArray, SystemStorage.DuplicateOp.DUPLICATE_INFEASIBLE))
+					error = new Error(ErrorCode.InvalidDuplicateParams, "The alarm folder could not be added to this alarm folder.");
 			}
 			catch (VeriStandException vsException)
 			{
