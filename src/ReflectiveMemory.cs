@@ -147,8 +147,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            ((BaseNodeType)myNode).SetStringProperty("user.CD.VISA Address", String.Empty);
-            ((BaseNodeType)myNode).SetBooleanProperty("user.CD.Generate Interrupt", false);
+            myNode.SetStringProperty("user.CD.VISA Address", String.Empty);
+            myNode.SetBooleanProperty("user.CD.Generate Interrupt", false);
         }
         #endregion
 

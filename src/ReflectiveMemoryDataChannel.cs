@@ -209,7 +209,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            ((BaseNodeType)myNode).SetInt32Property("user.CD.Memory Address", 0);
+            myNode.SetInt32Property("user.CD.Memory Address", 0);
         }
         #endregion
 

@@ -232,10 +232,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            ((BaseNodeType)myNode).SetStringProperty("Name", String.Empty);
-            ((BaseNodeType)myNode).SetStringProperty("Version", "1.0.0.0");
-            ((BaseNodeType)myNode).SetStringProperty("Creator", String.Empty);
-            ((BaseNodeType)myNode).SetDoubleProperty("Creation Date", Utilities.DateTimeToDouble(DateTime.Now));
+            myNode.SetStringProperty("Name", String.Empty);
+            myNode.SetStringProperty("Version", "1.0.0.0");
+            myNode.SetStringProperty("Creator", String.Empty);
+            myNode.SetDoubleProperty("Creation Date", Utilities.DateTimeToDouble(DateTime.Now));
         }
         #endregion
 

@@ -205,8 +205,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 value = null;
                 return toReturn;
             }
-            BaseNode TempBaseNode = new BaseNode(baseNode);
-            value = Utilities.BaseNodeFixType(TempBaseNode);
+            value = Utilities.BaseNodeFixType(new BaseNode(baseNode));
 
             return toReturn;
         }

@@ -111,9 +111,9 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// </summary>
 		public virtual BaseNode DataSource
 		{
-			get => ChannelUtilities.GetDataSource((BaseNode)this);
+			get => ChannelUtilities.GetDataSource(this);
 
-			set => ChannelUtilities.SetDataSource((BaseNode)this, value);
+			set => ChannelUtilities.SetDataSource(this, value);
 		}
 
 		public int ColumnDimensions => ChannelUtilities.GetColumnDimensions(this);
@@ -135,7 +135,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// </summary>
 		public void RemoveDataSource()
 		{
-			ChannelUtilities.RemoveDataSource((BaseNode)this);
+			ChannelUtilities.RemoveDataSource(this);
 		}
 
 		public bool GetValueTable(out string[] names, out double[] values)

@@ -69,7 +69,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (taskTypeGuids.Contains(child.TypeGUID))
                 {
-                    return (DAQTasks)Utilities.BaseNodeFixType(new DAQTasks((BaseNodeType)(SectionType)child));
+                    return (DAQTasks)Utilities.BaseNodeFixType(new DAQTasks((SectionType)child));
                 }
             }
             return null;
@@ -98,7 +98,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -134,7 +134,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal DAQAnalogInputs(string Name)
         {
             myNode = new SectionType(Name, "77550680-1485-13A6-56222BCBF3D67F67");
-            myNode.SetI32Property("Sample Mode", 0);
+            myNode.SetI32Property("Sample Mode", (int)SampleMode.SinglePoint);
             SlowBackgroundConvertMode(false, -1d);
             Initialize();
         }
@@ -144,13 +144,13 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             if (mode == SampleMode.Waveform)
             {
                 myNode = new SectionType(Name, "5C66C5ED-AAF0-446D-B23E-317FB174858C");
-                myNode.SetI32Property("Sample Mode", 1);
+                myNode.SetI32Property("Sample Mode", (int)SampleMode.Waveform);
                 myNode.SetDependentNodeValue("Waveform Analog Input Task", (BaseNodeType)null);
             }
             else
             {
                 myNode = new SectionType(Name, "77550680-1485-13A6-56222BCBF3D67F67");
-                myNode.SetI32Property("Sample Mode", 0);
+                myNode.SetI32Property("Sample Mode", (int)SampleMode.SinglePoint);
             }
             SlowBackgroundConvertMode(false, -1d);
             Initialize();
@@ -330,7 +330,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -377,7 +377,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -464,7 +464,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (outputTypeGuids.Contains(child.TypeGUID))
                 {
-                    outputs.Add((DAQAnalogOutput)Utilities.BaseNodeFixType(new DAQAnalogOutput((BaseNodeType)(ChannelType)child)));
+                    outputs.Add((DAQAnalogOutput)Utilities.BaseNodeFixType(new DAQAnalogOutput((ChannelType)child)));
                 }
             }
             return outputs.ToArray();
@@ -493,7 +493,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -540,7 +540,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 if (counterTypeGuids.Contains(child.TypeGUID))
                 {
-                    counters.Add(new DAQCounter((BaseNodeType)(ChannelType)child));
+                    counters.Add(new DAQCounter((ChannelType)child));
                 }
             }
             return counters.ToArray();
@@ -595,7 +595,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -623,7 +623,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -651,7 +651,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -727,7 +727,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }
@@ -803,7 +803,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             catch (VeriStandException e)
             {
-                error = new Error((Exception)e);
+                error = new Error(e);
                 return false;
             }
         }

@@ -60,8 +60,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public UserChannel[] GetUserChannelList(bool deep)
         {
             List<UserChannel> result = new List<UserChannel>();
-            BaseNodeType[] tmpList = myNode.GetNodeChildren(deep, TraversalMode.ModeNonHidden);
-            foreach (var child in tmpList)
+            foreach (var child in myNode.GetNodeChildren(deep, TraversalMode.ModeNonHidden))
             {
                 if (child.TypeGUID == "03D3B6C6-1485-13A6-56609EA3AE19E356")
                 {
@@ -77,8 +76,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public UserChannelsFolder[] GetUserChannelFolderList(bool deep)
         {
             List<UserChannelsFolder> result = new List<UserChannelsFolder>();
-            BaseNodeType[] tmpList = myNode.GetNodeChildren(deep, TraversalMode.ModeNonHidden);
-            foreach (var child in tmpList)
+            foreach (var child in myNode.GetNodeChildren(deep, TraversalMode.ModeNonHidden))
             {
                 if (child.TypeGUID == "7f9b2ef4-f3fc-4448-975a7018fe511e0d")
                 {

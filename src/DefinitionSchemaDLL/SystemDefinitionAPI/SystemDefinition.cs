@@ -189,18 +189,18 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			base.Initialize();
 			// Initialize section properties
-			((BaseNodeType)myNode).SetU16Property("user.CD.Port Number", 0);
-			((BaseNodeType)myNode).SetDependentNodeValue("user.CD.Linked Database", String.Empty);
-			((BaseNodeType)myNode).SetU32Property("user.CD.Baud rate", 0);
-			((BaseNodeType)myNode).SetStringProperty("user.CD.Cluster name", String.Empty);
-			((BaseNodeType)myNode).SetBooleanProperty("user.CD.Cold Start", false);
-			((BaseNodeType)myNode).SetU32Property("user.CD.Key Slot", 0);
-			((BaseNodeType)myNode).SetU32Property("user.CD.Incoming Rate", 100);
-			((BaseNodeType)myNode).SetU32Property("user.CD.Outgoing Rate", 100);
-			((BaseNodeType)myNode).SetBooleanProperty("user.CD.Echo", false);
-			((BaseNodeType)myNode).SetU32Property("user.CD.Input Stream Queue Size", 120000);
-			((BaseNodeType)myNode).SetBooleanProperty("user.CD.Inline Incoming", false);
-			((BaseNodeType)myNode).SetBooleanProperty("user.CD.Inline Outgoing", false);
+			myNode.SetU16Property("user.CD.Port Number", 0);
+			myNode.SetDependentNodeValue("user.CD.Linked Database", String.Empty);
+			myNode.SetU32Property("user.CD.Baud rate", 0);
+			myNode.SetStringProperty("user.CD.Cluster name", String.Empty);
+			myNode.SetBooleanProperty("user.CD.Cold Start", false);
+			myNode.SetU32Property("user.CD.Key Slot", 0);
+			myNode.SetU32Property("user.CD.Incoming Rate", 100);
+			myNode.SetU32Property("user.CD.Outgoing Rate", 100);
+			myNode.SetBooleanProperty("user.CD.Echo", false);
+			myNode.SetU32Property("user.CD.Input Stream Queue Size", 120000);
+			myNode.SetBooleanProperty("user.CD.Inline Incoming", false);
+			myNode.SetBooleanProperty("user.CD.Inline Outgoing", false);
 		}
 
 		// INTERNAL property bridge - not to be used by end-users
@@ -447,7 +447,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
 		internal bool AddIncoming(Incoming incoming)
 		{
-			if ((BaseNode)incoming == null)
+			if (incoming == null)
 				return false;
 
 			SectionType[] writeArr = new SectionType[] { (SectionType)incoming.myNode };
@@ -456,7 +456,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
 		internal bool AddOutgoing(Outgoing outgoing)
 		{
-			if ((BaseNode)outgoing == null)
+			if (outgoing == null)
 				return false;
 
 			SectionType[] writeArr = new SectionType[] { (SectionType)outgoing.myNode };

@@ -82,18 +82,18 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             base.Initialize();
             myNode.SetU16Property("user.CD.Port Number", 1);
-            ((BaseNodeType)myNode).SetDependentNodeValue("user.CD.Linked Database", string.Empty);
-            ((BaseNodeType)myNode).SetU64Property("user.CD.Baud rate bitfield", 0);
-            ((BaseNodeType)myNode).SetU64Property("user.CD.FD baud rate bitfield", 0);
-            ((BaseNodeType)myNode).SetStringProperty("user.CD.Cluster name", string.Empty);
-            ((BaseNodeType)myNode).SetU32Property("user.CD.Incoming Rate", 100);
-            ((BaseNodeType)myNode).SetU32Property("user.CD.Outgoing Rate", 100);
-            ((BaseNodeType)myNode).SetBooleanProperty("user.CD.Echo", false);
-            ((BaseNodeType)myNode).SetU32Property("user.CD.Input Stream Queue Size", 120000);
-            ((BaseNodeType)myNode).SetBooleanProperty("user.CD.Check CAN Bus Off", false);
-            ((BaseNodeType)myNode).SetU32Property("user.CD.Bus Off Rate", 1);
-            ((BaseNodeType)myNode).SetBooleanProperty("user.CD.Inline Incoming", false);
-            ((BaseNodeType)myNode).SetBooleanProperty("user.CD.Inline Outgoing", false);
+            myNode.SetDependentNodeValue("user.CD.Linked Database", string.Empty);
+            myNode.SetU64Property("user.CD.Baud rate bitfield", 0);
+            myNode.SetU64Property("user.CD.FD baud rate bitfield", 0);
+            myNode.SetStringProperty("user.CD.Cluster name", string.Empty);
+            myNode.SetU32Property("user.CD.Incoming Rate", 100);
+            myNode.SetU32Property("user.CD.Outgoing Rate", 100);
+            myNode.SetBooleanProperty("user.CD.Echo", false);
+            myNode.SetU32Property("user.CD.Input Stream Queue Size", 120000);
+            myNode.SetBooleanProperty("user.CD.Check CAN Bus Off", false);
+            myNode.SetU32Property("user.CD.Bus Off Rate", 1);
+            myNode.SetBooleanProperty("user.CD.Inline Incoming", false);
+            myNode.SetBooleanProperty("user.CD.Inline Outgoing", false);
         }
 
         #region Generic Properties

@@ -140,8 +140,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         private bool IsValidConnection(Scale scale, out string error)
         {
             error = string.Empty;
-            ScaleType st = scale.ScaleType;
-            switch (st)
+            switch (scale.ScaleType)
             {
                 case ScaleType.Polynomial:
                     double[] coeffs;
@@ -207,7 +206,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <param name="node">The channel node to wrap.</param>
         public Channel(ChannelType node)
         {
-            myNode = (ChannelType)node;
+            myNode = node;
         }
 
         internal Channel()

@@ -67,7 +67,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             {
                 bool val;
                 myNode.GetBooleanProperty("Inverted?", out val);
-                return (Boolean)val;
+                return val;
             }
             set
             {
