@@ -98,7 +98,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		internal override void Initialize()
 		{
 			base.Initialize();
-			this._CalculatedChannelType = 1;
+			this._CalculatedChannelType = CalculatedChannel.Maximum;
 			((BaseNodeType)((ChannelType)this.myNode)).SetBooleanProperty("CC:Max:XConstant", true);
 			((BaseNodeType)((ChannelType)this.myNode)).SetBooleanProperty("CC:Max:YConstant", true);
 			((BaseNodeType)((ChannelType)this.myNode)).SetDoubleProperty("CC:Max:YConstValue", 0.0);

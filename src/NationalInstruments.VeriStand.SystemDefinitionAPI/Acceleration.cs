@@ -48,7 +48,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			base.Initialize();
 
-			_CalculatedChannelType = 5;
+			_CalculatedChannelType = CalculatedChannel.Acceleration;
 			((SystemStorage.ChannelType)myNode).SetDependentNodeValue("CC:Accel:VelChan", (SystemStorage.BaseNodeType)null);
 			((SystemStorage.ChannelType)myNode).SetDependentNodeValue("CC:Accel:XChan", (SystemStorage.BaseNodeType)null);
 			((SystemStorage.ChannelType)myNode).SetStringArrayProperty("CalcCh:Formula:FormulaString", new string[0]);

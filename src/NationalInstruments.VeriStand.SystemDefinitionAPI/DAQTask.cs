@@ -476,7 +476,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
         internal override void SetTaskType()
         {
-            myNode.SetU32Property("Task Type", 0u);
+            myNode.SetU32Property("Task Type", (uint)TaskType.AnalogInput);
         }
     }
 }

@@ -130,7 +130,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			base.Initialize();
 
-			_CalculatedChannelType = 2;
+			_CalculatedChannelType = CalculatedChannel.Minimum;
 			((SystemStorage.ChannelType)myNode).SetBooleanProperty("CC:Min:XConstant", true);
 			((SystemStorage.ChannelType)myNode).SetBooleanProperty("CC:Min:YConstant", true);
 			((SystemStorage.ChannelType)myNode).SetDoubleProperty("CC:Min:YConstValue", 0.0);

@@ -67,7 +67,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            _BitFields = 1u;
+            _BitFields = K_READABLE;
             _Units = string.Empty;
             myNode.SetStringProperty("Model Path", string.Empty);
             myNode.SetStringProperty("Expression", string.Empty);

@@ -114,13 +114,13 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			BaseNodeType nodeType = node.BaseNodeType;
 			uint temp;
 			nodeType.GetU32Property("CD Status", out temp);
-			if (temp == 1u || temp == 2u)
+			if (temp == CustomDevice.CustomDeviceFlag_ActiveCD || temp == CustomDevice.CustomDeviceFlag_InactiveCD)
 				return true;
 			IEnumerator<BaseNodeType> parents = nodeType.TravParentEnumerator;
 			while (parents.MoveNext())
 			{
 				parents.Current.GetU32Property("CD Status", out temp);
-				if (temp == 1u || temp == 2u)
+				if (temp == CustomDevice.CustomDeviceFlag_ActiveCD || temp == CustomDevice.CustomDeviceFlag_InactiveCD)
 					return true;
 			}
 			return false;

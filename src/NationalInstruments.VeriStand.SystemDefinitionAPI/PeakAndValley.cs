@@ -66,7 +66,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         internal override void Initialize()
         {
             base.Initialize();
-            _CalculatedChannelType = 4;
+            _CalculatedChannelType = CalculatedChannel.PeakAndValley;
             ((ChannelType)myNode).SetDependentNodeValue("CC:Peak:XChan", null);
             ((ChannelType)myNode).SetDependentNodeValue("CC:Peak:ValleyChan", null);
             ((ChannelType)myNode).SetDependentNodeValue("CC:Peak:OffsetChan", null);

@@ -1233,7 +1233,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			if (scxiModule == null)
 			{
-				error = new NationalInstruments.VeriStand.Error((ErrorCode)(-307676), "Input SCXIModule cannot be null.");
+				error = new NationalInstruments.VeriStand.Error(DAQSectionConstants.InvalidInputError, "Input SCXIModule cannot be null.");
 				return false;
 			}
 			SectionType[] addArray = new SectionType[]{(SectionType)scxiModule.myNode};

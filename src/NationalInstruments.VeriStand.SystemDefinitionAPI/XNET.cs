@@ -13,7 +13,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// </summary>
 		public void EnableXNET()
 		{
-			_CDStatus = 1;
+			_CDStatus = CustomDevice.CustomDeviceFlag_ActiveCD;
 		}
 
 		/// <summary>
@@ -21,7 +21,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// </summary>
 		public void DisableXNET()
 		{
-			_CDStatus = 2;
+			_CDStatus = CustomDevice.CustomDeviceFlag_InactiveCD;
 		}
 
 		private static readonly uint MutationVersion = 1;
@@ -56,7 +56,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		{
 			base.Initialize();
 
-			((SystemStorage.SectionType)myNode).SetU32Property("CD Status", 2);
+			((SystemStorage.SectionType)myNode).SetU32Property("CD Status", CustomDevice.CustomDeviceFlag_InactiveCD);
 			((SystemStorage.SectionType)myNode).SetI32Property("Decimation", 1);
 			((SystemStorage.SectionType)myNode).SetU32Property("Driver VI Exec Mode", 1);
 			((SystemStorage.SectionType)myNode).SetU32Property("user.CD.Version", MutationVersion);
@@ -117,7 +117,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			}
 		}
 
-		internal virtual uint _DriverVIExecuctionMode
+		internal virtual uint _DriverVIExecutionMode
 		{
 			get
 			{

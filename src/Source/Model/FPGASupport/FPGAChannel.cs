@@ -46,7 +46,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
         {
             switch (representation)
             {
-                case 13:
+                case Rep_PWM:
                     {
                         XmlNode pwmPeriodNode = myElement.SelectSingleNode(@"PWMPeriod");
                         if (pwmPeriodNode != null)
@@ -64,10 +64,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
                         fixedPointWordLength = 0;
                         return;
                     }
-                case 9:
-                case 10:
-                case 11:
-                case 12:
+                case Rep_FXPU32:
+                case Rep_FXPI32:
+                case Rep_FXPU64:
+                case Rep_FXPI64:
                     {
                         XmlNode fxpwlNode = myElement.SelectSingleNode(@"FXPWL");
                         if (fxpwlNode != null)
@@ -393,70 +393,70 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.FPGA_Support
             {
                 case "Boolean": //Boolean 
                     {
-                        rep = 0;
+                        rep = Rep_Boolean;
                         size = 1;
                         range = 1;
                         break;
                     }
                 case "U8": //U8
                     {
-                        rep = 1;
+                        rep = Rep_U8;
                         size = 8;
                         range = Math.Pow(2, size) - 1;
                         break;
                     }
                 case "I8": //I8
                     {
-                        rep = 2;
+                        rep = Rep_I8;
                         size = 8;
                         range = Math.Pow(2, size - 1) - 1;
                         break;
                     }
                 case "U16": //U16
                     {
-                        rep = 3;
+                        rep = Rep_U16;
                         size = 16;
                         range = Math.Pow(2, size) - 1;
                         break;
                     }
                 case "I16": //I16
                     {
-                        rep = 4;
+                        rep = Rep_I16;
                         size = 16;
                         range = Math.Pow(2, size - 1) - 1;
                         break;
                     }
                 case "U32": //U32
                     {
-                        rep = 5;
+                        rep = Rep_U32;
                         size = 32;
                         range = Math.Pow(2, size) - 1;
                         break;
                     }
                 case "I32": //I32
                     {
-                        rep = 6;
+                        rep = Rep_I32;
                         size = 32;
                         range = Math.Pow(2, size - 1) - 1;
                         break;
                     }
                 case "U64": //U64
                     {
-                        rep = 7;
+                        rep = Rep_U64;
                         size = 64;
                         range = Math.Pow(2, size) - 1;
                         break;
                     }
                 case "I64": //I64
                     {
-                        rep = 8;
+                        rep = Rep_I64;
                         size = 64;
                         range = Math.Pow(2, size - 1) - 1;
                         break;
                     }
                 case "FXPU32": //U32 FXP
                     {
-                        rep = 9;
+                        rep = Rep_FXPU32;
                         size = 32;
                         range = 1;
                         break;

@@ -161,7 +161,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <param name="channel">The FPGAChannel object contaning the loaded channel information.</param>
         internal void CreateAndAddChannel(FPGACategory parent, FPGA_Support.FPGAChannel channel)
         {
-            if (channel.Representation != 14u)
+            if (channel.Representation != FPGA_Support.FPGAChannel.Rep_Void)
             {
                 uint channelType = (uint)(channel.IsWrite ? ChannelType.FrameWriteChannel : ChannelType.FrameReadChannel);
                 switch (channel.Symbol)
