@@ -59,12 +59,12 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		
 		public LINInterfaceChannels GetInterfaceSection()
 		{
-			BaseNodeType tmp = this.myNode.FindNodeMatchGUID(@"69c42280-26e7-445f-8d7d-3dd61c59375d");
+			BaseNodeType childNode = this.myNode.FindNodeMatchGUID(@"69c42280-26e7-445f-8d7d-3dd61c59375d");
 			
-			if (tmp == null)
+			if (childNode == null)
 				return null;
 
-			return new LINInterfaceChannels(tmp);
+			return new LINInterfaceChannels(childNode);
 		}
 		
 		

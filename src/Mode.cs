@@ -74,12 +74,12 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		
 		public ModeInformation GetModeInformation()
 		{
-			BaseNodeType tmp = this.myNode.FindNodeMatchGUID("9f30a6c5-dd84-4124-96ac-db63c262b580");
+			BaseNodeType childNode = this.myNode.FindNodeMatchGUID("9f30a6c5-dd84-4124-96ac-db63c262b580");
 			
-			if (tmp == null)
+			if (childNode == null)
 				return null;
 
-			return new ModeInformation((SectionType)tmp);
+			return new ModeInformation((SectionType)childNode);
 		}
 		
 		public ModeInformation CreateModeInformation(out Error error)

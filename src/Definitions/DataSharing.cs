@@ -40,10 +40,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                uint tmp0_val;
-                myNode.GetU32Property("CD Status", out tmp0_val);
+                uint tmpVal;
+                myNode.GetU32Property("CD Status", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -74,8 +74,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
         public bool AddReflectiveMemory(string Name, out Error error)
         {
-            ReflectiveMemory tmp1_myObj = new ReflectiveMemory(Name);
-			SystemStorage.SectionType[] myStorageArr = new SystemStorage.SectionType[] { (SystemStorage.SectionType) tmp1_myObj.myNode };
+            ReflectiveMemory reflectiveMemory = new ReflectiveMemory(Name);
+			SystemStorage.SectionType[] myStorageArr = new SystemStorage.SectionType[] { (SystemStorage.SectionType) reflectiveMemory.myNode };
             
             try
             {

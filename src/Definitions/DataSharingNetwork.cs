@@ -40,10 +40,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                uint tmp0_val;
-                myNode.GetU32Property("CD Status", out tmp0_val);
+                uint tmpVal;
+                myNode.GetU32Property("CD Status", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -55,10 +55,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                int tmp0_val;
-                myNode.GetI32Property("DSN Dynamic Data Size", out tmp0_val);
+                int tmpVal;
+                myNode.GetI32Property("DSN Dynamic Data Size", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -98,8 +98,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
         public bool AddReflectiveMemoryNetwork(string Name, out Error error)
         {
-            ReflectiveMemoryNetwork tmp1_myObj = new ReflectiveMemoryNetwork(Name);
-			SystemStorage.SectionType[] myStorageArr = new SystemStorage.SectionType[] { (SystemStorage.SectionType) tmp1_myObj.myNode };
+            ReflectiveMemoryNetwork network = new ReflectiveMemoryNetwork(Name);
+			SystemStorage.SectionType[] myStorageArr = new SystemStorage.SectionType[] { (SystemStorage.SectionType) network.myNode };
             
             try
             {

@@ -55,10 +55,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                byte[] tmp0_val;
-                myNode.GetBinaryStringProperty("user.CD.MD5 Signal", out tmp0_val);
+                byte[] tmpVal;
+                myNode.GetBinaryStringProperty("user.CD.MD5 Signal", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {

@@ -194,9 +194,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
         private string GetOwningTargetOperatingSystem()
         {
-            BaseNodeType cd = this.myNode;
             string OwningTargetOperatingSystem = "Windows";
-            IEnumerator<BaseNodeType> parents = cd.TravParentEnumerator;
+            IEnumerator<BaseNodeType> parents = this.myNode.TravParentEnumerator;
             while (parents.MoveNext())
             {
                 BaseNodeType n = parents.Current;
@@ -404,12 +403,12 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 if (s.StartsWith(TimingSourceInitializeVIPropertyPrefix))
                     this.myNode.RemoveProperty(s);
             }
-            int driverVINumber = 0;
+            int timingSourceInitVINumber = 0;
             foreach (DependentFile d in timingSourceInitVIs)
             {
-                this.myNode.SetDependentFileValue(string.Format("{0}{1}", TimingSourceInitializeVIPropertyPrefix, driverVINumber), d.Path, Utilities.DFTtoDFPT(d.Type),
+                this.myNode.SetDependentFileValue(string.Format("{0}{1}", TimingSourceInitializeVIPropertyPrefix, timingSourceInitVINumber), d.Path, Utilities.DFTtoDFPT(d.Type),
                                    d.Version, d.ForceDownload, d.RTDestination, d.SupportedTarget, d.MD5);
-                driverVINumber++;
+                timingSourceInitVINumber++;
             }
         }
 

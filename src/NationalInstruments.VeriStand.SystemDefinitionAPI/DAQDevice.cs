@@ -743,7 +743,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <value>The Width of the port.</value>
         internal virtual ushort _PortWidth
         {
-            get { ushort tmpBool; this.myNode.GetU16Property("Port Width", out tmpBool); return tmpBool; }
+            get { ushort tmpVal; this.myNode.GetU16Property("Port Width", out tmpVal); return tmpVal; }
             set { this.myNode.SetU16Property("Port Width", value); }
         }
         /// <summary>Gets or sets the Width of the port.</summary>

@@ -147,14 +147,14 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return multiplexer;
             }
 
-            if (!XnetUtilities.TryGetFrameDirection(this, out var isReceiveFrame))
+            if (!XnetUtilities.TryGetFrameDirection(this, out var isOutgoingFrame))
             {
                 error = new Error(ErrorCode.InvalidArgument, "Could not get frame direction.");
                 return null;
             }
 
             multiplexer = new Multiplexer(Utilities.GetLocalizedNameByGUID("4add4ba9-262a-4168-9e2d-66ae564cbb52"),
-                isReceiveFrame, MultiplexerValue);
+                isOutgoingFrame, MultiplexerValue);
 
             return this.AddMultiplexer(multiplexer, out error) ?
                 multiplexer : null;
@@ -207,10 +207,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return null;
             }
 
-            bool isReceiveFrame = parentParentNode.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
+            bool isOutgoingFrame = parentParentNode.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
             var mode = new Mode($"Mode {MultiplexerValue}");
 
-            mode.AddDynamicSignal(new DynamicSignal(SignalName, Description, isReceiveFrame, Units,
+            mode.AddDynamicSignal(new DynamicSignal(SignalName, Description, isOutgoingFrame, Units,
                 DefaultValue, this.ID, (uint)MultiplexerValue));
             return this.AddMode(mode, out error) ? mode : null;
         }
@@ -260,8 +260,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return null;
             }
 
-            bool isReceiveFrame = parentParentNode.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
-            var signal = new SignalBasedSignal(Name, Description, isReceiveFrame, Units, DefaultValue, this.ID);
+            bool isOutgoingFrame = parentParentNode.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
+            var signal = new SignalBasedSignal(Name, Description, isOutgoingFrame, Units, DefaultValue, this.ID);
 
             return this.AddSignalBasedSignal(signal, out error) ?
                 signal : null;
@@ -408,11 +408,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         /// <returns>Returns the new AutomaticFrameProcessing.</returns>
         public AutomaticFrameProcessing CreateAutomaticFrameProcessing(out Error error)
         {
-            var frameFaulting = this.GetAutomaticFrameProcessing();
-            if (frameFaulting != null)
+            var automaticFrameProcessing = this.GetAutomaticFrameProcessing();
+            if (automaticFrameProcessing != null)
             {
                 error = new Error(ErrorCode.InvalidOperation, "Frame Faulting section already exists.");
-                return frameFaulting;
+                return automaticFrameProcessing;
             }
 
             BaseNode parentNode;
@@ -446,9 +446,9 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             string value;
             if (parentParentParentNode.BaseNodeType.GetStringProperty("user.CD.AFP INI File", out value))
             {
-                var autageConfig = new AutomaticFrameProcessing(Utilities.GetLocalizedNameByGUID("de4ea21d-9657-4d26-a095-968d679708d4"));
+                var newAutomaticFrameProcessing = new AutomaticFrameProcessing(Utilities.GetLocalizedNameByGUID("de4ea21d-9657-4d26-a095-968d679708d4"));
 
-                return this.AddAutomaticFrameProcessing(autageConfig, out error) ? autageConfig : null;
+                return this.AddAutomaticFrameProcessing(newAutomaticFrameProcessing, out error) ? newAutomaticFrameProcessing : null;
             }
             else
             {

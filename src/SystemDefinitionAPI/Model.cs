@@ -1138,11 +1138,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// also be removed from the model.</remarks>
 		public void RemoveParameters(IEnumerable<ModelParameter> parameters)
 		{
-			var essentialNames = GetParametersSection().GetParameters(true).ToDictionary(p => p.ModelPath);
+			var existingParameters = GetParametersSection().GetParameters(true).ToDictionary(p => p.ModelPath);
 			foreach (var param in parameters)
 			{
 				ModelParameter existing;
-				if (essentialNames.TryGetValue(param.ModelPath, out existing))
+				if (existingParameters.TryGetValue(param.ModelPath, out existing))
 				{
 					existing?.BaseNodeType.RemoveNode(true);
 				}
@@ -1161,11 +1161,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// be removed from the model.</remarks>
 		public void RemoveSignals(IEnumerable<ModelSignal> signals)
 		{
-			var essentialSigs = GetSignalsSection().GetSignals(true).ToDictionary(s => s.ModelPath);
+			var existingSignals = GetSignalsSection().GetSignals(true).ToDictionary(s => s.ModelPath);
 			foreach (var sig in signals)
 			{
 				ModelSignal existing;
-				if (essentialSigs.TryGetValue(sig.ModelPath, out existing))
+				if (existingSignals.TryGetValue(sig.ModelPath, out existing))
 				{
 					existing?.BaseNodeType.RemoveNode(true);
 				}
@@ -1322,7 +1322,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 			myNode.SetI32Property("Import Definition ID", Convert.ToInt32(0, CultureInfo.InvariantCulture));
 			myNode.SetI32Property("ID", Convert.ToInt32(0, CultureInfo.InvariantCulture));
 			myNode.SetDoubleProperty("Model Timestamp", Convert.ToDouble(0, CultureInfo.InvariantCulture));
-			myNode.SetI32Property("Processor", Convert.ToInt32(-2, CultureInfo.InvariantCulture));
+			myNode.SetI32Property("Processor", Convert.ToInt32(AutomaticProcessorValue, CultureInfo.InvariantCulture));
 			myNode.SetBooleanProperty("Show Unnamed Signals", Convert.ToBoolean(false, CultureInfo.InvariantCulture));
 			myNode.SetDoubleProperty("User Rate", Convert.ToDouble(0, CultureInfo.InvariantCulture));
 			myNode.SetU32Property("visible", Convert.ToUInt32(0, CultureInfo.InvariantCulture));

@@ -42,10 +42,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                double tmp0_val;
-                myNode.GetDoubleProperty("Low Level", out tmp0_val);
+                double tmpVal;
+                myNode.GetDoubleProperty("Low Level", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -66,10 +66,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                double tmp0_val;
-                myNode.GetDoubleProperty("High Level", out tmp0_val);
+                double tmpVal;
+                myNode.GetDoubleProperty("High Level", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -90,10 +90,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                string tmp0_val;
-                myNode.GetStringProperty("Channel", out tmp0_val);
+                string tmpVal;
+                myNode.GetStringProperty("Channel", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {

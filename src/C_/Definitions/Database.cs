@@ -49,10 +49,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                string tmp0_val;
-                myNode.GetStringProperty("user.CD.DB alias", out tmp0_val);
+                string tmpVal;
+                myNode.GetStringProperty("user.CD.DB alias", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {
@@ -64,10 +64,10 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         {
             get
             {
-                string tmp0_val;
-                myNode.GetStringProperty("user.CD.MD5", out tmp0_val);
+                string tmpVal;
+                myNode.GetStringProperty("user.CD.MD5", out tmpVal);
  
-	            return tmp0_val;
+	            return tmpVal;
             }
             set
             {

@@ -148,22 +148,22 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
         public FPGADevice[] GetFPGADeviceList()
         {
             string[] gList = { "03D3B688-1485-13A6-564AFA03A5E17FD3" };
-            List<FPGADevice> daqDevList = new List<FPGADevice>();
+            List<FPGADevice> fpgaDevList = new List<FPGADevice>();
 
             foreach (var x in myNode.GetNodeChildren(false, TraversalMode.NonRecursive))
             {
                 if (gList.Contains(x.TypeGUID))
                 {
-                    daqDevList.Add((FPGADevice)Utilities.BaseNodeFixType(new FPGADevice((SectionType)x)));
+                    fpgaDevList.Add((FPGADevice)Utilities.BaseNodeFixType(new FPGADevice((SectionType)x)));
                 }
             }
 
-            return daqDevList.ToArray();
+            return fpgaDevList.ToArray();
         }
 
         internal bool AddFPGADevice(FPGADevice fpgaDevice, out Error error)
         {
-            if ((BaseNode)fpgaDevice == null)
+            if (fpgaDevice == null)
             {
                 error = new Error((int)Version.AstroServerError.VeriStandInvalidVariantValueError, "DAQ Device to add cannot be null.");
                 return false;

@@ -94,14 +94,14 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ModelSupport
         {
             if (Environment.Is64BitProcess)
             {
-                string exeFolderPath = Path.Combine(DirectoryUtilities.DataDirectory,"MdlWrapExe.exe");
-                if (!File.Exists(exeFolderPath))
+                string exePath = Path.Combine(DirectoryUtilities.DataDirectory,"MdlWrapExe.exe");
+                if (!File.Exists(exePath))
                 {
-                    exeFolderPath = Path.Combine(Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName), "MdlWrapExe.exe");
-                    if (!File.Exists(exeFolderPath))
+                    exePath = Path.Combine(Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName), "MdlWrapExe.exe");
+                    if (!File.Exists(exePath))
                     {
-                        exeFolderPath = Path.Combine(PathUtilities.GetAssemblyDirectory(Assembly.GetExecutingAssembly()), "MdlWrapExe.exe");
-                        if (!File.Exists(exeFolderPath))
+                        exePath = Path.Combine(PathUtilities.GetAssemblyDirectory(Assembly.GetExecutingAssembly()), "MdlWrapExe.exe");
+                        if (!File.Exists(exePath))
                         {
                             throw new NationalInstruments.VeriStand.VeriStandException(ErrorCode.FileNotFound, Properties.Resources.MissingMdlWrap);
                         }
@@ -111,7 +111,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ModelSupport
                 {
                     StartInfo = new System.Diagnostics.ProcessStartInfo()
                     {
-                        FileName = exeFolderPath,
+                        FileName = exePath,
                         Arguments = System.Diagnostics.Process.GetCurrentProcess().Id.ToString() + " " + AppDomain.CurrentDomain.Id,
                         WorkingDirectory = System.IO.Directory.GetCurrentDirectory(),
                         WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden,

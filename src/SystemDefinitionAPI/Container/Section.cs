@@ -83,9 +83,9 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 		/// </summary>
 		/// <param name="sleepMode">A sleep mode channel to add.</param>
 		/// <returns>True if the sleep mode channel was added to the collection. If sleep mode channel already exists on this container, returns true without any modification to the container.</returns>
-		internal bool AddReceiveTime( SleepMode sleepMode)
+		internal bool AddSleepMode( SleepMode sleepMode)
 		{
-			if ((BaseNode)sleepMode == null) return false;
+			if (sleepMode == null) return false;
 			ChannelType[] channels = { (ChannelType)sleepMode.myNode };
 			return ((SectionType)myNode).AddMultipleChannelType(ref channels, DuplicateOp.Ignore);
 		}

@@ -103,11 +103,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel Folder cannot be null.");
             return false;
          }
-         SectionType[] CanSections = new SectionType[1] { (SectionType)folder.myNode };
+         SectionType[] sectionsToAdd = new SectionType[1] { (SectionType)folder.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleSectionType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -222,11 +222,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input calculated channel cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -262,11 +262,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input formula cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)formula.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)formula.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -302,11 +302,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input maximum cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)maximum.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)maximum.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -342,11 +342,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input minimum cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)minimum.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)minimum.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -382,11 +382,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input LowPassFilter cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)lowpassFilter.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)lowpassFilter.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -422,11 +422,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input PeakAndValley cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)peakAndValley.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)peakAndValley.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -461,11 +461,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Acceleration cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)acceleration.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)acceleration.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -500,11 +500,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Average cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)average.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)average.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -539,11 +539,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input Conditional cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)conditional.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)conditional.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {

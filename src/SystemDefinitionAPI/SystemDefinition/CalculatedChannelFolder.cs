@@ -141,11 +141,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel cannot be null.");
             return false;
          }
-         ChannelType[] CanSections = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
+         ChannelType[] channelsToAdd = new ChannelType[1] { (ChannelType)calculatedChannel.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleChannelType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleChannelType(ref channelsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {
@@ -167,11 +167,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             error = new Error(ErrorCode.UnspecifiedDefinitionException, "Input CalculatedChannel Folder cannot be null.");
             return false;
          }
-         SectionType[] CanSections = new SectionType[1] { (SectionType)folder.myNode };
+         SectionType[] sectionsToAdd = new SectionType[1] { (SectionType)folder.myNode };
          try
          {
             error = Error.NoError;
-            return myNode.AddMultipleSectionType(ref CanSections, DuplicateOp.NoDuplication);
+            return myNode.AddMultipleSectionType(ref sectionsToAdd, DuplicateOp.NoDuplication);
          }
          catch (VeriStandException e)
          {

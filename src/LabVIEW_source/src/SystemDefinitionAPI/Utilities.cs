@@ -502,17 +502,17 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             var result = new List<KeyValuePair<IChannel, IChannel>>();
 
-            var workingSourceCopy = new Dictionary<string, IChannel>(comparer);
+            var workingDestinationCopy = new Dictionary<string, IChannel>(comparer);
             foreach (IChannel destination in destinationChannels.Reverse())
-                workingSourceCopy[((BaseNode)destination).Name] = destination;
+                workingDestinationCopy[((BaseNode)destination).Name] = destination;
 
             {
                 foreach (IChannel source in sourceChannels)
                 {
                     IChannel destination;
-                    if (workingSourceCopy.TryGetValue(((BaseNode)source).Name, out destination))
+                    if (workingDestinationCopy.TryGetValue(((BaseNode)source).Name, out destination))
                     {
-                        workingSourceCopy.Remove(((BaseNode)source).Name);
+                        workingDestinationCopy.Remove(((BaseNode)source).Name);
                         result.Add(new KeyValuePair<IChannel, IChannel>(source, destination));
                     }
                 }
@@ -591,7 +591,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
 
             if (node.GetNodeType() == NodeType.Channel)
             {
-                return new CustomDeviceChannel((BaseNodeType)node);
+                return new CustomDeviceChannel(node);
             }
             else if (node.GetNodeType() == NodeType.Waveform)
             {

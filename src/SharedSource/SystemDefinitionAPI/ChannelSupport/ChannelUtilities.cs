@@ -27,8 +27,8 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ChannelSupport
 
         internal static BaseNode GetDataSource(BaseNode destination, out bool isMapped)
         {
-            BaseNodeType btn = GetDataSource(destination.BaseNodeType, out isMapped);
-            return btn == null ? null : Utilities.BaseNodeFixType(new BaseNode(btn));
+            BaseNodeType source = GetDataSource(destination.BaseNodeType, out isMapped);
+            return source == null ? null : Utilities.BaseNodeFixType(new BaseNode(source));
         }
 
         internal static BaseNode GetDataSource(BaseNode destination)
@@ -119,11 +119,11 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ChannelSupport
 
         internal static string GetScaledUnits(BaseNode node)
         {
-            BaseNodeType v = null;
-            if (ResolveToChannel(node.BaseNodeType)?.GetDependentNodeValue("Scale Path", out v) == true && v != null)
+            BaseNodeType scaleNode = null;
+            if (ResolveToChannel(node.BaseNodeType)?.GetDependentNodeValue("Scale Path", out scaleNode) == true && scaleNode != null)
             {
                 String units;
-                v.GetStringProperty("Scale Unit", out units);
+                scaleNode.GetStringProperty("Scale Unit", out units);
                 return units;
             }
             return ChannelUtilities.GetUnits(node);            
@@ -158,18 +158,18 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI.ChannelSupport
             if (destType == null)
                 throw new VeriStandException(ErrorCode.LabVIEWInvalidDataInOut, destination.NodePath);
 
-            ChannelType sourType = ResolveToChannel(source);
-            if (sourType == null)
+            ChannelType sourceType = ResolveToChannel(source);
+            if (sourceType == null)
                 throw new VeriStandException(ErrorCode.LabVIEWInvalidDataInOut, source.NodePath);
 
             // is destination a writeable channel?
             if ((destType.BitFields & Channel.K_WRITABLE) == 0)
                 throw new VeriStandException(ErrorCode.SetDataSourceDestinationNodeIsAlreadaWriteable, destination.NodePath);
             // is source a readable channel?
-            if ((sourType.BitFields & Channel.K_READABLE) == 0)
+            if ((sourceType.BitFields & Channel.K_READABLE) == 0)
                 throw new VeriStandException(ErrorCode.SetDataSourceSourceNodeMustBeReadable, source.NodePath);
             //is there dimension mismatch?
-            if (sourType.RowDim != destType.RowDim || sourType.ColDim != destType.ColDim)
+            if (sourceType.RowDim != destType.RowDim || sourceType.ColDim != destType.ColDim)
                 throw new VeriStandException(ErrorCode.SetDataSourceChannelDimensionMismatch);
             // ok - set the source
             destination.SetDataSourceValue(ChannelUtilities.DataSourcePropertyName, source);

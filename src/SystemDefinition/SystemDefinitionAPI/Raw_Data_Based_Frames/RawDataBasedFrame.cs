@@ -130,9 +130,9 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
                 return null;
             }
 
-            bool IsIncoming = _ParentDirection.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
+            bool IsOutgoing = _ParentDirection.TypeGUID == "d075fd3c-26e0-441d-9251-d2f3a94279ee";
 
-            RawDataBasedChannel channel = new RawDataBasedChannel(string.Format("{0} ({1}, {2})", Name, StartBit, NumberOfBits), StartBit, NumberOfBits, Enable64Bit, 0.0, IsIncoming);
+            RawDataBasedChannel channel = new RawDataBasedChannel(string.Format("{0} ({1}, {2})", Name, StartBit, NumberOfBits), StartBit, NumberOfBits, Enable64Bit, 0.0, IsOutgoing);
             
             return AddRawDataBasedChannel(channel, out error) ? channel : null;
         }
@@ -704,7 +704,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             set
             {
-                myNode.SetDependentNodeValue("user.CD.Owning Database", ((BaseNode)value == null) ? null : (BaseNodeType)value.myNode);
+                myNode.SetDependentNodeValue("user.CD.Owning Database", (value == null) ? null : value.myNode);
             }
         }
         /// <summary>
@@ -881,7 +881,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             set
             {
-                myNode.SetDependentNodeValue("user.CD.Enable/Disable channel", ((BaseNode)value == null) ? null : (BaseNodeType)value.myNode);
+                myNode.SetDependentNodeValue("user.CD.Enable/Disable channel", (value == null) ? null : value.myNode);
             }
         }
         /// <summary>
@@ -908,7 +908,7 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             }
             set
             {
-                myNode.SetDependentNodeValue("user.CD.Trigger channel", ((BaseNode)value == null) ? null : (BaseNodeType)value.myNode);
+                myNode.SetDependentNodeValue("user.CD.Trigger channel", (value == null) ? null : value.myNode);
             }
         }
         /// <summary>
