@@ -214,13 +214,15 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             foreach (string pluginFile in plugins)
             {
                 string msg;
+                DAQPlugin.DAQPlugin plugin;
 
-                if (DAQPlugin.DAQPlugin.GetPluginFromCache(pluginFile, out _plugin, out msg))
+                if (DAQPlugin.DAQPlugin.GetPluginFromCache(pluginFile, out plugin, out msg))
                 {
-                    if (_plugin.Plugin.PluginType == pluginType || _plugin.Plugin.PluginType == PluginType.Both)
+                    if (plugin.Plugin.PluginType == pluginType || plugin.Plugin.PluginType == PluginType.Both)
                     {
-                        if (_plugin.Plugin.Node.GUID == PluginGUID)
+                        if (plugin.Plugin.Node.GUID == PluginGUID)
                         {
+                            _plugin = plugin;
                             pluginFound = true;
                             break;
                         }
@@ -377,13 +379,15 @@ namespace NationalInstruments.VeriStand.SystemDefinitionAPI
             foreach (string pluginFile in plugins)
             {
                 string msg;
+                DAQPlugin.DAQPlugin plugin;
 
-                if (DAQPlugin.DAQPlugin.GetPluginFromCache(pluginFile, out _plugin, out msg))
+                if (DAQPlugin.DAQPlugin.GetPluginFromCache(pluginFile, out plugin, out msg))
                 {
-                    if (_plugin.Plugin.PluginType == pluginType || _plugin.Plugin.PluginType == PluginType.Both)
+                    if (plugin.Plugin.PluginType == pluginType || plugin.Plugin.PluginType == PluginType.Both)
                     {
-                        if (_plugin.Plugin.Node.GUID == PluginGUID)
+                        if (plugin.Plugin.Node.GUID == PluginGUID)
                         {
+                            _plugin = plugin;
                             pluginFound = true;
                             break;
                         }

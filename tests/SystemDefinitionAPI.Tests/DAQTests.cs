@@ -1,7 +1,9 @@
 using System;
+using System.IO;
 using System.Linq;
 using NationalInstruments.VeriStand;
 using NationalInstruments.VeriStand.DAQPlugin;
+using NationalInstruments.VeriStand.Internal;
 using NationalInstruments.VeriStand.SystemDefinitionAPI;
 using Xunit;
 
@@ -210,6 +212,30 @@ namespace SystemDefinitionAPI.Tests
             Assert.StartsWith("The object type must be string in order to set string property High Level", mistyped.Message);
             Assert.Throws<ArgumentException>(() => tc.SetEnumProperty("High Level", "K"));
             Assert.Throws<ArgumentException>(() => tc.SetEnumProperty("Thermocouple Type", "Z"));
+
+            // Without the AI Current plug-in installed, a voltage input refused the switch to current keeps its voltage plug-in.
+            var voltage = new DAQAnalogInput("AI0", 0, DAQMeasurementType.AnalogInputVoltage);
+            string installed = DirectoryUtilities.CommonApplicationData;
+            string copy = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString());
+            foreach (string file in Directory.GetFiles(installed, "*", SearchOption.AllDirectories).Where(f => Path.GetFileName(f) != "AI Current.xml"))
+            {
+                string target = Path.Combine(copy, Path.GetRelativePath(installed, file));
+                Directory.CreateDirectory(Path.GetDirectoryName(target));
+                File.Copy(file, target);
+            }
+            string previous = Environment.GetEnvironmentVariable("VERISTAND_DATA_DIR");
+            Environment.SetEnvironmentVariable("VERISTAND_DATA_DIR", copy);
+            try
+            {
+                Assert.Throws<ArgumentException>(() => voltage.ChannelType = DAQAnalogChannelType.Current);
+            }
+            finally
+            {
+                Environment.SetEnvironmentVariable("VERISTAND_DATA_DIR", previous);
+            }
+            voltage.ResetPropertyValues();
+            voltage.GetDoubleProperty("High Level", out high);
+            Assert.Equal(10, high);
         }
 
         [Fact]
